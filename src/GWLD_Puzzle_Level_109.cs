@@ -1,0 +1,49 @@
+using Sce.PlayStation.Core;
+using Sce.PlayStation.Core.Graphics;
+using Sce.PlayStation.Core.Input;
+using Sce.PlayStation.Core.Graphics.Font;
+using Sce.PlayStation.HighLevel.GameEngine2D;
+using Sce.PlayStation.HighLevel.GameEngine2D.Base;
+using Sce.PlayStation.HighLevel.GameEngine2D.Scene;
+
+namespace TelviLin
+{
+	public class GWLD_Puzzle_Level_109
+	{
+		/// <summary>
+		/// Built once by the static constructor and shared by every reader.
+		/// </summary>
+		public static SGridWorldResource resource;
+		static GWLD_Puzzle_Level_109()
+		{
+			resource = new SGridWorldResource()
+			{
+				apSettings = new SGridWorldSetting[]
+				{
+					new SGridWorldSetting()
+					{
+						// This level sets no background colour. It has an empty style and adds a
+						// water level of 1.
+						pData = new SGridWorldLightingSetting(){ nLightingIndex = 1 },
+						nType = SGridWorldResource.SETTING_LIGHTING
+					},
+					new SGridWorldSetting()
+					{
+						pData = new SGridWorldLevelStyleSetting(){ nStyle = SGridWorldLevelStyleSetting.STYLE_EMPTY },
+						nType = SGridWorldResource.SETTING_LEVELSTYLE
+					},
+					new SGridWorldSetting()
+					{
+						pData = new SGridWorldWaterLevelSetting(){ nWaterLevel = 1 },
+						nType = SGridWorldResource.SETTING_WATERLEVEL
+					},
+					new SGridWorldSetting()
+					{
+						pData = null,
+						nType = SGridWorldResource.SETTING_NULL
+					}
+				}
+			};
+		}
+	}
+}

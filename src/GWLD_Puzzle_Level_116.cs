@@ -1,0 +1,52 @@
+using Sce.PlayStation.Core;
+using Sce.PlayStation.Core.Graphics;
+using Sce.PlayStation.Core.Input;
+using Sce.PlayStation.Core.Graphics.Font;
+using Sce.PlayStation.HighLevel.GameEngine2D;
+using Sce.PlayStation.HighLevel.GameEngine2D.Base;
+using Sce.PlayStation.HighLevel.GameEngine2D.Scene;
+
+namespace TelviLin
+{
+	public class GWLD_Puzzle_Level_116
+	{
+		/// <summary>
+		/// Built once by the static constructor and shared by every reader.
+		/// </summary>
+		public static SGridWorldResource resource;
+		static GWLD_Puzzle_Level_116()
+		{
+			resource = new SGridWorldResource()
+			{
+				apSettings = new SGridWorldSetting[]
+				{
+					new SGridWorldSetting()
+					{
+						// Only the third channel, blue by the field name, is 128. The other two
+						// are zero.
+						pData = new SGridWorldBackGroundColour()
+						{
+							anColourRGB = new uint[]{ 0,0,128 }
+						},
+						nType = SGridWorldResource.SETTING_BGCOLOUR
+					},
+					new SGridWorldSetting()
+					{
+						pData = new SGridWorldLightingSetting(){ nLightingIndex = 1 },
+						nType = SGridWorldResource.SETTING_LIGHTING
+					},
+					new SGridWorldSetting()
+					{
+						pData = new SGridWorldLevelStyleSetting(){ nStyle = 5 },
+						nType = SGridWorldResource.SETTING_LEVELSTYLE
+					},
+					new SGridWorldSetting()
+					{
+						pData = null,
+						nType = SGridWorldResource.SETTING_NULL
+					}
+				}
+			};
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using Sce.PlayStation.Core;
+using Sce.PlayStation.Core.Graphics;
+using Sce.PlayStation.Core.Input;
+using Sce.PlayStation.Core.Graphics.Font;
+using Sce.PlayStation.HighLevel.GameEngine2D;
+using Sce.PlayStation.HighLevel.GameEngine2D.Base;
+using Sce.PlayStation.HighLevel.GameEngine2D.Scene;
+
+namespace TelviLin
+{
+	public class GWLD_Puzzle_Level_122
+	{
+		/// <summary>
+		/// Built once by the static constructor and shared by every reader.
+		/// </summary>
+		public static SGridWorldResource resource;
+		static GWLD_Puzzle_Level_122()
+		{
+			resource = new SGridWorldResource()
+			{
+				apSettings = new SGridWorldSetting[]
+				{
+					new SGridWorldSetting()
+					{
+						// Same entries as levels 120 and 124, so a change here does not carry over
+						// to them.
+						pData = new SGridWorldLightingSetting(){ nLightingIndex = 1 },
+						nType = SGridWorldResource.SETTING_LIGHTING
+					},
+					new SGridWorldSetting()
+					{
+						pData = new SGridWorldLevelStyleSetting(){ nStyle = SGridWorldLevelStyleSetting.STYLE_L2 },
+						nType = SGridWorldResource.SETTING_LEVELSTYLE
+					},
+					new SGridWorldSetting()
+					{
+						pData = null,
+						nType = SGridWorldResource.SETTING_NULL
+					}
+				}
+			};
+		}
+	}
+}

@@ -1,0 +1,56 @@
+using Sce.PlayStation.Core;
+
+// <RES NAME="GWLD_Puzzle_Level_150">
+namespace TelviLin
+{
+	/// <summary>
+	/// Grid world settings for puzzle level 150, which uses the blue background and level style 6.
+	/// </summary>
+	public class GWLD_Puzzle_Level_150
+	{
+		/// <summary>
+		/// The final entry of type 0x00 with null data marks where the settings stop.
+		/// </summary>
+		public static SGridWorldResource resource = new SGridWorldResource()
+		{
+			apSettings = new SGridWorldSetting[]
+			{
+				// Level Background Colour :: nType = 0x01
+				new SGridWorldSetting()
+				{
+					// Channels run red, green, blue, with only blue set, at 0x80.
+					pData = new SGridWorldBackGroundColour()	// uint	anColourRGB[3]
+					{
+						anColourRGB = new uint[]{0x00000000, 0x00000000, 0x00000080}
+					},
+					nType = 0x01
+				},
+				// Lighting :: nType = 0x0A
+				new SGridWorldSetting()
+				{
+					pData = new SGridWorldLightingSetting()	// uint	nLightingIndex
+					{
+						nLightingIndex = 0x00000001
+					},
+					nType = 0x0A
+				},
+				// Level Style :: nType = 0x0C
+				new SGridWorldSetting()
+				{
+					pData = new SGridWorldLevelStyleSetting()	// uint	nStyle
+					{
+						nStyle = 0x00000006
+					},
+					nType = 0x0C
+				},
+				// No setting
+				new SGridWorldSetting()
+				{
+					pData = null,
+					nType = 0x00
+				}
+			}
+		};
+	}
+}
+// </RES>

@@ -1,0 +1,65 @@
+using System;
+using Sce.PlayStation.Core;
+
+namespace TelviLin
+{
+    /// <summary>
+    /// Fixed settings for puzzle level 222. It has the same ocean theme, lighting index 1 and
+    /// colour as level 221.
+    /// </summary>
+    public class GWLD_Puzzle_Level_222
+    {
+        // Data
+        public static SGridWorldResource resource;
+
+        // Construction
+        static GWLD_Puzzle_Level_222()
+        {
+            // Construct the grid world data we are going to use for this level
+            resource = new SGridWorldResource()
+            {
+                apSettings = new SGridWorldSetting[]
+		        {
+			        // SGridWorldBackGroundColour
+			        new SGridWorldSetting()
+			        {
+				        // Red 0, green 0, blue 128. Keep three entries so each colour channel has
+				        // a value.
+				        pData = new SGridWorldBackGroundColour()
+				        {
+					   		 anColourRGB = new UInt32[]{0, 0, 128}
+				        },
+				        nType = (UInt32)SGridWorldSetting.EType.pBackGroundColour
+			        },
+
+			        // SGridWorldLightingSetting
+			        new SGridWorldSetting()
+			        {
+				        pData = new SGridWorldLightingSetting()
+				        {
+					        nLightingIndex = 1
+				        },
+				        nType = (UInt32)SGridWorldSetting.EType.pLightingIndex
+			        },
+
+			        // SGridWorldLevelStyleSetting
+			        new SGridWorldSetting()
+			        {
+				        pData = new SGridWorldLevelStyleSetting()
+				        {
+					        nStyle = (UInt32)SGridWorldLevelStyleSetting.ELevelStyle.LevelStyle_Ocean,
+				        },
+				        nType = (UInt32)SGridWorldSetting.EType.pLevelStyle
+			        },
+
+			        // Terminating element
+			        new SGridWorldSetting()
+			        {
+				        pData = null,
+				        nType = (UInt32)SGridWorldSetting.EType.nNONE
+			        },
+		        },
+            };
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using System;
+using Sce.PlayStation.Core;
+
+namespace TelviLin
+{
+    /// <summary>
+    /// Fixed settings for puzzle level 228, using the easy theme. It is the only level here that
+    /// adds a water-level setting, which sits just before the terminating element.
+    /// </summary>
+    public class GWLD_Puzzle_Level_228
+    {
+        // Data
+        public static SGridWorldResource resource;
+
+        // Construction
+        static GWLD_Puzzle_Level_228()
+        {
+            // Construct the grid world data we are going to use for this level
+            resource = new SGridWorldResource()
+            {
+                apSettings = new SGridWorldSetting[]
+		        {
+			        // SGridWorldBackGroundColour
+			        new SGridWorldSetting()
+			        {
+				        // Red 0, green 0, blue 128, in RGB order.
+				        pData = new SGridWorldBackGroundColour()
+				        {
+					   		 anColourRGB = new UInt32[]{0, 0, 128}
+				        },
+				        nType = (UInt32)SGridWorldSetting.EType.pBackGroundColour
+			        },
+
+			        // SGridWorldLightingSetting
+			        new SGridWorldSetting()
+			        {
+				        pData = new SGridWorldLightingSetting()
+				        {
+					        nLightingIndex = 1
+				        },
+				        nType = (UInt32)SGridWorldSetting.EType.pLightingIndex
+			        },
+
+			        // SGridWorldLevelStyleSetting
+			        new SGridWorldSetting()
+			        {
+				        pData = new SGridWorldLevelStyleSetting()
+				        {
+					        nStyle = (UInt32)SGridWorldLevelStyleSetting.ELevelStyle.LevelStyle_Easy,
+				        },
+				        nType = (UInt32)SGridWorldSetting.EType.pLevelStyle
+			        },
+
+					// SGridWorldWaterLevelSetting
+			        new SGridWorldSetting()
+			        {
+				        pData = new SGridWorldWaterLevelSetting()
+				        {
+					        nWaterLevel = 1,
+				        },
+				        nType = (UInt32)SGridWorldSetting.EType.pWaterLevel
+			        },
+
+			        // Terminating element
+			        new SGridWorldSetting()
+			        {
+				        pData = null,
+				        nType = (UInt32)SGridWorldSetting.EType.nNONE
+			        },
+		        },
+            };
+        }
+    }
+}

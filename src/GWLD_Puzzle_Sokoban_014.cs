@@ -1,0 +1,35 @@
+using Sce.PlayStation.Core;
+
+namespace TelviLin
+{
+	/// <summary>
+	/// Grid world data class.
+	/// Sample grid world.
+	/// </summary>
+	public class GWLD_Puzzle_Sokoban_014
+	{
+		//! Grid world Resource Data.
+		public static SGridWorldResource resource;
+
+		//! Grid world Resource Data initialization.
+		static GWLD_Puzzle_Sokoban_014()
+		{
+            SGridWorldResource gResource = new SGridWorldResource();
+		    // This level sets only its style, so one setting plus the terminator fills the array
+		    // of two.
+		    gResource.apSettings = new SGridWorldSetting[2];
+		SGridWorldSetting setting;
+
+		gResource.apSettings[0] = setting = new SGridWorldSetting();
+		setting.nType = (uint)SGridWorldStyle.LEVEL_STYLE;
+		SGridWorldLevelStyleSetting localResource = new SGridWorldLevelStyleSetting();
+		localResource.nStyle = (uint)SGridWorldLevelStyle.OUTSIDE_LEFTTOP;
+		setting.pData = localResource;
+		    gResource.apSettings[1] = setting = new SGridWorldSetting();
+		setting.nType = 0;
+		// A null entry with type zero ends the list; it must remain in the last slot.
+		setting.pData = null;
+		        resource = gResource;
+		}
+	}
+} // TelviLin

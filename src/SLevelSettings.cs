@@ -1,0 +1,17 @@
+using Galbenor;
+using Sce.PlayStation.Core;
+using ABTesting;
+
+namespace TelviLin
+{
+	// Structure describing the level settings for a specific level
+	public class SLevelSettings
+	{
+		public int		nTime;
+
+		public SLevelSettings( int time )
+		{
+			nTime = time;
+		}
+	};
+}
