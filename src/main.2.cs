@@ -91,6 +91,12 @@ namespace TelviLin
 
 		EGOT_MULTIPLIER_BLOCK = 15,		// Puzzle-mode block that multiplies things
 		EGOT_SHAPE_PUZZLE_BLOCK = 36,	// Puzzle-mode block with irregular shape
+
+		// Setting types under the names some level files give them (not object types)
+
+		End = (int)EGridWorldSettingType.EGWS_NONE, BackGroundColour = (int)EGridWorldSettingType.EGWS_BACKGROUND_COLOUR,
+		SwitchControl = (int)EGridWorldSettingType.EGWS_DOOR, Lighting = (int)EGridWorldSettingType.EGWS_LIGHTING,
+		LevelStyle = (int)EGridWorldSettingType.EGWS_LEVEL_STYLE, WaterLevel = (int)EGridWorldSettingType.EGWS_WATER_LEVEL,
 		
 		/// <summary>
 		/// One past the highest value in use (38, EGOT_PRESENT_BLOCK). A new type should take 39
@@ -157,6 +163,7 @@ namespace TelviLin
 		EGOU_PLAYER_2		= 1,					// Player 2
 		EGOU_PLAYER_3		= 2,					// Player 3
 		EGOU_PLAYER_4		= 3,					// Player 4
+		EGOU_MAX									// Number of players
 		}
 
 	public enum ELevelPack
@@ -176,14 +183,6 @@ namespace TelviLin
 		{
 		ELAT_NONE = 0,
 		ELAT_FLICKER
-		}
-
-	public enum EMusicChannel
-		{
-		ECHANNEL_MUSIC = 0,
-		ECHANNEL_INCIDENTAL,
-		ECHANNEL_AMBIENT,
-		EMAX_MUSIC_CHANNELS
 		}
 
 	public enum EMusicTrack
@@ -251,7 +250,11 @@ namespace TelviLin
 		ERES_LEVEL_PICS,
 
 		// Keep this entry last
-		EMAX_RESOURCE_BLOCKS
+		EMAX_RESOURCE_BLOCKS,
+
+		// No front-end blocks in this game, so CStateBasicLoading's EU front-end step never applies
+		ERBID_EU_FRONT_END = ERES_NONE,
+		ERBID_FRONT_END = ERES_NONE
 		};
 
 	public enum UILanguage
@@ -334,9 +337,9 @@ namespace TelviLin
 		RESID64,
 		RESID65,
 		RESID66,
-		RESID67,
+		RESID67 = 67,
 		RESID68,
-		RESID69,
+		RESID69 = 70,
 		RESID70,
 		RESID71,
 		RESID72,
