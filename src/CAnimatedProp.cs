@@ -43,7 +43,7 @@ public class CAnimatedProp : CBackgroundProp
 		// wait.
 		if (m_pData.nWaitIdleAnimHash != 0)
 		{
-			m_nAnimChannel = m_pShape.PlayAnimation(m_pData.nWaitIdleAnimHash, (uint)EAnimationOptions.EANIM_REPEAT, 1.0f, 1.0f, 0.0f, 0.0f, uint.MaxValue, uint.MaxValue);
+			m_nAnimChannel = m_pShape.PlayAnimation(m_pData.nWaitIdleAnimHash, (uint)EShapeAnimFlags.ESAF_LOOPED, 1.0f, 1.0f, 0.0f, 0.0f, uint.MaxValue, uint.MaxValue);
 		}
 
 		// Wait range is fWaitTime to fWaitTime + fWaitTimeRandom; for example, 3 + 2 * 0.5 = 4
@@ -77,7 +77,7 @@ public class CAnimatedProp : CBackgroundProp
 					// Play idle
 					if (m_pData.nWaitIdleAnimHash != 0)
 					{
-						m_nAnimChannel = m_pShape.PlayAnimation(m_pData.nWaitIdleAnimHash, (uint)EAnimationOptions.EANIM_REPEAT, 1.0f, 1.0f, 0.0f, 0.0f, uint.MaxValue, uint.MaxValue);
+						m_nAnimChannel = m_pShape.PlayAnimation(m_pData.nWaitIdleAnimHash, (uint)EShapeAnimFlags.ESAF_LOOPED, 1.0f, 1.0f, 0.0f, 0.0f, uint.MaxValue, uint.MaxValue);
 					}
 					m_fTimer = m_pData.fWaitTime + m_pData.fWaitTimeRandom * LlMath.RandomUnitFloat();
 					m_bPlayingAnim = false;

@@ -203,11 +203,11 @@ public class CAttachedEffects
 				{
 					if (bPause)
 					{
-						Galbenor.LlParticleSystem.SetEffectEmitterFlag(m_apEffects[ nEffect ], (uint)Galbenor.EParticleEmitterFlags.EMITTER_FLAG_PAUSE);					
+						Galbenor.LlParticleSystem.SetEffectEmitterFlag(m_apEffects[ nEffect ], (uint)Galbenor.EParticleEmitterFlags.EPEF_PAUSED);					
 					}
 					else
 					{
-						Galbenor.LlParticleSystem.ClearEffectEmitterFlag(m_apEffects[ nEffect ], (uint)Galbenor.EParticleEmitterFlags.EMITTER_FLAG_PAUSE);					
+						Galbenor.LlParticleSystem.ClearEffectEmitterFlag(m_apEffects[ nEffect ], (uint)Galbenor.EParticleEmitterFlags.EPEF_PAUSED);					
 					}
 				}
 			}

@@ -71,7 +71,7 @@ namespace TelviLin
 			UpdateShapePosition();
 		}
 		
-		public override CGridObject.EGridObjectType GetType()
+		public override EGridObjectType GetType()
 		{
 			return EGridObjectType.EGOT_BASIC_DOOR;
 		}

@@ -248,7 +248,7 @@ namespace TelviLin
 					}
 					
 					// Keys...
-					if (LlInput.IsLogicalElementPressed((uint)SYSTEM_INPUT_LOGICAL_BUTTONS.SYSTEM_INPUT_BUTTON_START, false))
+					if (LlInput.IsLogicalElementPressed((uint)EControls.ELE_P1_START, false))
 					{
 						m_eState = ECameraManagerState.ECMS_SKIP_PAN;
 						m_fLookAtTimer = 0.0f;

@@ -76,7 +76,7 @@ namespace TelviLin
 					throw new Exception("ConceptArt: StatID out of range");
 
 				// Any non-zero stat, positive or negative, counts as unlocked.
-				if (Math.Abs(CStats.g_Stats.Read(pEntry.m_nStatID)) != 0)
+				if (Math.Abs(CPolarPanicStats.g_GameStats.GetStatValue(pEntry.m_nStatID)) != 0)
 				{
 					for (uint nScreen = 0; nScreen < pEntry.m_nScreenCount; ++nScreen)
 					{
@@ -108,7 +108,7 @@ namespace TelviLin
 					return false;
 
 				// Items that are already unlocked are skipped.
-				if (CStats.g_Stats.Read(pEntry.m_nStatID) > 0)
+				if (CPolarPanicStats.g_GameStats.GetStatValue(pEntry.m_nStatID) > 0)
 					continue;
 
 				// Only unlock if the chapter & grade criterion is satisfied...
@@ -140,7 +140,7 @@ namespace TelviLin
 								if (pEntry.m_pScreens[nScreen].nStatDataB != 0)
 								{
 									// Player wishes to unlock a target grade or better...
-									if ((uint)eGrade < (uint)EStageGrades.ESG_COUNT - pEntry.m_pScreens[nScreen].nStatDataB)
+									if ((uint)eGrade < (uint)EStageGrades.EMAX_GRADES - pEntry.m_pScreens[nScreen].nStatDataB)
 									{
 										bUnlock = true;
 									}
@@ -169,7 +169,7 @@ namespace TelviLin
 
 				if (bUnlockMaster)
 				{
-					CStats.g_Stats.ForceSet(pEntry.m_nStatID, 1);
+					CPolarPanicStats.g_GameStats.SetItem(pEntry.m_nStatID, 1);
 					// At most one item is unlocked per call.
 					break;
 				}
@@ -191,7 +191,7 @@ namespace TelviLin
 					// An item keeps its stat only when every screen is a chapter 3 chapter screen.
 					if ((pEntry.m_pScreens[nScreen].nStatType != 1) || (pEntry.m_pScreens[nScreen].nStatDataA != 3))
 					{
-						CStats.g_Stats.ForceReset(pEntry.m_nStatID);
+						CPolarPanicStats.g_GameStats.SetItem(pEntry.m_nStatID, 0);
 						break;
 					}
 				}

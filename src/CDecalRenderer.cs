@@ -26,13 +26,13 @@ namespace TelviLin
 			m_pResources = null;
 			m_nStaticDecalCount = 0;
 			m_nNextStaticDecalSlot = 0;
-			// Vertex layout is position, texture coordinate, colour and one extra float, and must
-			// match DecalVertex field order.
+			// Vertex layout is position, normal, colour and texture coordinate, and must match
+			// DecalVertex field order.
 			m_imm = new ImmediateMode3DQuads<DecalVertex>(AppMain.GetContext(), 50 * 4, new Sce.PlayStation.Core.Graphics.VertexFormat[] {
+				Sce.PlayStation.Core.Graphics.VertexFormat.Float4,
 				Sce.PlayStation.Core.Graphics.VertexFormat.Float3,
-				Sce.PlayStation.Core.Graphics.VertexFormat.Float2,
-				Sce.PlayStation.Core.Graphics.VertexFormat.Float3,
-				Sce.PlayStation.Core.Graphics.VertexFormat.Float
+				Sce.PlayStation.Core.Graphics.VertexFormat.Float4,
+				Sce.PlayStation.Core.Graphics.VertexFormat.Float2
 			});
 			Galbenor.LlMath.Matrix4SetIdentity(out m_mStaticDecalTransform);
 		}

@@ -282,7 +282,7 @@ namespace TelviLin
 						{
 							pShape = new Galbenor.SShape { nShapeHash = 303570571u, pShapeFilename = "BLOCK_ICE.MDX" },
 							nShapeHash = (uint)( "BLOCK_ICE" ).GetHashCode(),
-							nType = (uint)SSurfaceObjectType.RESERVED,
+							nType = (uint)ESurfaceObjectType.ESOT_STATIC,
 							nSizeX = 1,
 							nSizeZ = 1,
 							vModelOffset = new Vector3(0.0f, -1.0f, 0.0f)
@@ -296,7 +296,7 @@ namespace TelviLin
 						{
 							pShape = new Galbenor.SShape { nShapeHash = 303570571u, pShapeFilename = "BLOCK_ICE.MDX" },
 							nShapeHash = (uint)( "BLOCK_ICE" ).GetHashCode(),
-							nType = (uint)SSurfaceObjectType.TILE_SURFACE_FLOAT,
+							nType = (uint)ESurfaceObjectType.ESOT_FLOATING,
 							nSizeX = 1,
 							nSizeZ = 1,
 							vModelOffset = new Vector3(0.0f, -1.0f, 0.0f)

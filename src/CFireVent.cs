@@ -166,7 +166,7 @@ namespace TelviLin
 			{
 				if (m_pFireLightNode == null)
 				{
-					m_pFireLightNode	= Galbenor.LlScene.LlRenderSceneAddLight(m_pWorld.GetRenderScene(), Galbenor.ERenderSceneLayer.ERSL_DYNAMIC_LIGHTING, m_pFireLight, false);
+					m_pFireLightNode	= Galbenor.LlScene.LlRenderSceneAddLight(m_pWorld.GetRenderScene(), (uint)EGridWorldLightGroup.EGWLG_DEFAULT, m_pFireLight, false);
 				}
 			}
 			else if (m_pFireLightNode != null)

@@ -3,7 +3,6 @@ using Galbenor;
 using System.IO;
 using System.Text;
 using Sce.PlayStation.Core;
-using ABTesting;
 
 namespace TelviLin
 {	

@@ -108,6 +108,12 @@ namespace TelviLin
 		}
 
 
+		public void SetCheatOption(uint nCheat)
+		{
+
+		}
+
+
 		public void SetTouchControls(uint bTouchControls)
 		{
 			this.m_bTouchControls = bTouchControls;

@@ -27,6 +27,8 @@ namespace TelviLin
 		protected EGridObjectUser					m_eUser = EGridObjectUser.EGOU_NONE;
 		
 		protected uint								m_nFilter;
+		protected const uint						GRID_OBJECT_FILTER_DESTRUCTIBLE	= 1 << 10;	// Filter bits above EGridObjectFilter's
+		protected const uint						GRID_OBJECT_FILTER_FREEZABLE	= 1 << 11;
 		protected Matrix4							m_mRenderGroundPos;
 		
 		protected uint								m_nID;
@@ -214,7 +216,7 @@ namespace TelviLin
 		{
 		}
 
-		public virtual void Hit(CGridObject pHitBy, EGridDir eDir, uint nFlags)
+		public virtual void Hit(CGridObject pHitBy, EGridDir eDir, uint nFlags = 0)
 		{
 		}
 		

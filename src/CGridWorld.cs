@@ -1238,7 +1238,7 @@ namespace TelviLin
 				        while( pSetting.nType != 0 )
 				        {
 					        // Switch Settings?
-					        if( (EGridWorldSettingType)pSetting.nType == EGridWorldSettingType.EGWS_SWITCH_CONTROL )
+					        if( (EGridWorldSettingType)pSetting.nType == EGridWorldSettingType.EGWS_DOOR )
 					        {
 						        // Yep
 						        SSwitchControlSettings pSwitchSettings = (SSwitchControlSettings)pSetting.pData;
@@ -1265,7 +1265,7 @@ namespace TelviLin
 				        {
 					        pInstance = m_pLevel.apShapeInstances[i];
 					        pInfo = FindGridObjectTypeInfo( pInstance.pShape, m_pGridObjTypes );
-					        if( pInfo != null && pInfo.eType == (uint)EGridObjectType.EGOT_SWITCH )
+					        if( pInfo != null && pInfo.eType == (uint)EGridObjectType.EGOT_FOOT_SWITCH )
 					        {
 						        nSwitchCount++;
 					        }
@@ -1282,7 +1282,7 @@ namespace TelviLin
 				        {
 					        pInstance = m_pLevel.apShapeInstances[i];
 					        pInfo = FindGridObjectTypeInfo( pInstance.pShape, m_pGridObjTypes );
-					        if( pInfo != null && pInfo.eType == (uint)EGridObjectType.EGOT_SWITCH )
+					        if( pInfo != null && pInfo.eType == (uint)EGridObjectType.EGOT_FOOT_SWITCH )
 					        {
 						        m_pDefaultSwitchSettings.anSwitchHashes[nSwitchIndex] = pInstance.nHash;
 						        nSwitchIndex++;
@@ -1303,7 +1303,7 @@ namespace TelviLin
 				        while( pSetting.nType != 0 )
 				        {
 					        // Object Settings?
-					        if( (EGridWorldSettingType)pSetting.nType == EGridWorldSettingType.EGWS_OBJECT_SETTINGS )
+					        if( (EGridWorldSettingType)pSetting.nType == EGridWorldSettingType.EGWS_OBJECT )
 					        {
 						        // Yep
 						        SGridObjectSettings pObjectSettings = (SGridObjectSettings)pSetting.pData;

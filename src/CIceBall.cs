@@ -50,7 +50,7 @@ namespace TelviLin
 
 			m_pActiveEffect			= Galbenor.LlParticleSystem.CreateEffect(CGameManager.g_GameManager.GetParticleSystem(), m_pIceBallResources.pIceBallPFX);
 
-			m_pLightNode			= Galbenor.LlScene.LlRenderSceneAddLight(m_pWorld.GetRenderScene(), Galbenor.ERenderSceneLayer.ERSL_DYNAMIC_LIGHTING, m_pLight, false);
+			m_pLightNode			= Galbenor.LlScene.LlRenderSceneAddLight(m_pWorld.GetRenderScene(), (uint)EGridWorldLightGroup.EGWLG_DEFAULT, m_pLight, false);
 
 			m_pShape.EnableAllParts(false);
 

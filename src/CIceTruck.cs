@@ -62,7 +62,7 @@ public class CIceTruck : CBackgroundProp
 	{
 		pShape = null,
 		nShapeHash = 0,
-		nType = (uint)ESurfaceObjectType.ESOT_ICETRUCK,
+		nType = (uint)ESurfaceObjectType.ESOT_MANUAL,
 		nSizeX = 30,
 		nSizeZ = 30,
 		vModelOffset = new Vector3(0.0f, 0.0f, 0.0f),

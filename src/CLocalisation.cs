@@ -183,4 +183,22 @@ public class CFG_Music
 		}
 	};
 }
+
+/// <summary>
+/// Platform services: this version has no leaderboards or achievements.
+/// </summary>
+public class CLocalisation
+{
+	public static CLocalisation g_Data = new CLocalisation();
+
+	public bool IsLeaderboardsAvailable()
+	{
+		return false;
+	}
+
+	public bool IsAchievementsAvailable()
+	{
+		return false;
+	}
+}
 }//namespace

@@ -60,8 +60,8 @@ namespace TelviLin
 				// The target is stored as distance 1 with the visited flag, so that 0 can mean
 				// unreached.
 				m_aDistanceGrid[nPos] = PATHFINDING_VISITED + 1;
-				m_aActiveListX[m_nActiveListStart + m_nActiveListCount] = nPosX;
-				m_aActiveListZ[m_nActiveListStart + m_nActiveListCount] = nPosZ;
+				m_aActiveListX[(m_nActiveListStart + m_nActiveListCount) % m_nActiveListSize] = nPosX;
+				m_aActiveListZ[(m_nActiveListStart + m_nActiveListCount) % m_nActiveListSize] = nPosZ;
 				m_nActiveListCount++;
 			}
 		}

@@ -1136,7 +1136,7 @@ namespace TelviLin
 
 				// Adventure mode waits 3 s after the death effect before the player counts as
 				// dead, other modes 1 s.
-				float fDelay = CGameManager.g_GameManager.GetGameMode() == EGameMode.EGM_ADVENTURE ? 3.0f : 1.0f;
+				float fDelay = CGameManager.g_GameManager.GetGameMode() == EGameMode.EGAMEMODE_STORY ? 3.0f : 1.0f;
 
 				if ( m_fDeathTimer > fDelay )
 				{

@@ -61,7 +61,7 @@ namespace TelviLin
 			if ( pGridWorld.GetTouchControl().TouchPosActive() == true )
 			{
 				// compare player pos with touch pos and determine where to move
-				EDirection	eDirToTouch;
+				EGridDir	eDirToTouch;
 
 				eDirToTouch = pGridWorld.GetDirTowardsTouch( nPlayerPosX, nPlayerPosZ, 0 );
 
@@ -69,21 +69,21 @@ namespace TelviLin
 				// gesture is used instead.
 				if ( eDirToTouch == 0 )
 				{
-					eDirToTouch = (EDirection)pGridWorld.GetTouchControl().GetPushDir();
+					eDirToTouch = (EGridDir)pGridWorld.GetTouchControl().GetPushDir();
 				}
 				
 				switch( eDirToTouch )
 				{
-					case EDirection.EDIR_W:
+					case EGridDir.EGD_LEFT:
 						m_fMoveLeftRight = -1.0f;
 						break;
-					case EDirection.EDIR_E:
+					case EGridDir.EGD_RIGHT:
 						m_fMoveLeftRight = 1.0f;
 						break;
-					case EDirection.EDIR_N:
+					case EGridDir.EGD_UP:
 						m_fMoveUpDown = 1.0f;
 						break;
-					case EDirection.EDIR_S:
+					case EGridDir.EGD_DOWN:
 						m_fMoveUpDown = -1.0f;
 						break;
 					default:

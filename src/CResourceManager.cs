@@ -4,7 +4,6 @@ using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.Core.Graphics;
 
 using Galbenor;
-using MoaiUI;
 
 namespace TelviLin
 {
@@ -24,7 +23,7 @@ namespace TelviLin
 			m_eLanguage = EGameLanguage.ELANG_ENGLISH;
 			m_bLevelsSetFilenameChanged = true;
 			m_bLevelPicsFilenameChanged = true;
-			for (uint i=0; i<(int)EResourcePool.ERESPOOL_MAX; ++i) {
+			for (uint i=0; i<(int)EResourcePool.EMAX_RESOURCE_POOLS; ++i) {
 				m_apResourcePools[i] = null;
 			}
 		}
@@ -494,8 +493,8 @@ namespace TelviLin
 	/// <summary>
 	/// Indexed by EResourcePool; c_aeResourceBlockPools decides which of these each block uses.
 	/// </summary>
-	protected LLRESPOOL[] m_apResourcePools = new LLRESPOOL[(int)EResourcePool.ERESPOOL_MAX];
-	protected uint[] m_anBlocksInPool = new uint[(int)EResourcePool.ERESPOOL_MAX];
+	protected LLRESPOOL[] m_apResourcePools = new LLRESPOOL[(int)EResourcePool.EMAX_RESOURCE_POOLS];
+	protected uint[] m_anBlocksInPool = new uint[(int)EResourcePool.EMAX_RESOURCE_POOLS];
 	
 	// variables to manage resources
 	protected string[] c_aGameResourceFilenames = new string[12]{

@@ -284,7 +284,7 @@ namespace TelviLin
 				{
 					if( bSquashObjectsInWay )
 					{
-						pObjectOnGrid.Squash( this, eRollDir, ( uint )EGridObjectSquashFlags.EGOSF_BANANAS );
+						pObjectOnGrid.Squash( this, eRollDir, ( uint )EGridObjectHitFlags.EGOHF_BARREL );
 						m_bSquashedSomething = true;
 					}
 

@@ -8,7 +8,6 @@ using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 
 using Galbenor ;
 
-using StarterGame;
 
 namespace TelviLin
 {
@@ -40,7 +39,7 @@ namespace TelviLin
             base.OnBegin();
             
             // only ready to create one of these
-            Scene newGameMapScene = AppMain.GetUIScene("credits");
+            Scene newGameMapScene = (Scene)AppMain.GetUIScene("credits");
             m_scene = newGameMapScene as CreditsScene;
             if (m_scene == null)
             {

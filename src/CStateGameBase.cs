@@ -68,6 +68,7 @@ namespace TelviLin
 	
 		
 		public Sce.PlayStation.HighLevel.GameEngine2D.Label theLabel;
+		protected const uint							eStringTableStart = 95;		// Game string of the start text ("GO!")
 		
 		public	CStateGameBase ()
 		{
@@ -206,7 +207,7 @@ namespace TelviLin
 				{
 					bool	bPause	= false;
 					
-					if (LlInput.IsLogicalElementPressed (ELogicalElement.ELE_PAUSE, false) == true)
+					if (LlInput.IsLogicalElementPressed ((uint)EControls.ELE_PAUSE_GAME, false) == true)
 					{
 						bPause	= true;
 					}

@@ -16,7 +16,8 @@ namespace TelviLin
 		{
 			m_pMenu = null;
 			m_bAllowRestart = true;
-			m_bRenderMenu = true;
+			// The pause menu is the PauseScene that CStatePause pushes; no panel menu is created.
+			m_bRenderMenu = false;
 			m_nPausePlayer = 0;
 		}
 		
@@ -55,7 +56,7 @@ namespace TelviLin
 				UpdateAchievementsAvailable();
 				
 				// The panel timer is read in seconds and the menu expects milliseconds.
-				m_pMenu.Update(m_pPanelTimer.GetElapsed() * 1000.0f);
+				m_pMenu.Update(LlSystem.GetTimeDelta() * 1000.0f);
 			}
 		}
 		
@@ -73,9 +74,6 @@ namespace TelviLin
 		{
 			base.VStateRender();
 			
-			// Sort rendering order
-			Graphics2.Settings.View.Control3D.SortByDepth = false;
-
 			if (m_bRenderMenu)
 			{	
 				m_pMenu.Render();
@@ -87,7 +85,7 @@ namespace TelviLin
 				if (pBlock.GetStatus() == CConsumable.EConsumeStatus.ECS_COMPLETED)
 				{
 					// Game has been unlocked
-					CGameOptions.g_GameOptions.UnlockFullGame();
+					CGameManager.g_GameManager.UnlockGame();
 				}
 				
 				// Cheat?
@@ -135,7 +133,7 @@ namespace TelviLin
 		{
 			CPolarBlock pBlock = (CPolarBlock)m_pMenu.GetResource("Phonecon");
 			// The block is active only in the trial version.
-			if (!CGameOptions.g_GameOptions.IsFullVersion())
+			if (CGameManager.g_GameManager.IsTrialVersion())
 			{
 				pBlock.SetDeactivated(false);
 			}

@@ -25,6 +25,23 @@ namespace TelviLin
 		}
 
 		//--------------------------------------------------------------
+		// PuzzleSolvedDialog m_nDone values (DONE_MENU, DONE_REPLAY, DONE_NEXT)
+		protected enum EPuzzleLevelCompleteDialogComponetReturns
+		{
+			EPLCDCR_QUIT				= 1,
+			EPLCDCR_RESTART				= 2,
+			EPLCDCR_NEXT				= 3
+		}
+
+		//--------------------------------------------------------------
+		// PuzzleFailedDialog m_nDone values (DONE_MENU, DONE_REPLAY)
+		protected enum EPuzzleFailedDialogComponetReturns
+		{
+			EPFDCR_QUIT					= 1,
+			EPFDCR_RESTART				= 2
+		}
+
+		//--------------------------------------------------------------
 		protected enum EResultsPageState
 		{
 			ERPS_INITIAL,
@@ -228,7 +245,7 @@ namespace TelviLin
 				//--------------------------------------------------------------------
 				// playfield stuff
 				
-				case (uint)EGameSubstate.EGSS_LEVEL_PLAYING:
+				case (uint)EGameSubState.EGAME_PLAYING:
 				{
 					rtn = true;
 					m_bCanPause = true;

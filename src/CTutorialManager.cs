@@ -27,6 +27,12 @@ namespace TelviLin
 		public float		m_fBorder;
 		public float		m_fTextPanelOffset;
 		public STutorialResource[] apTutorials = null;
+
+		// The tutorial table (RES_Tutorials) names the two classes above from here
+		public class STutorialResource : TelviLin.STutorialResource
+		{
+			public class STutorialPage : TelviLin.STutorialPage {}
+		}
 	};
 	//-------------------------------------------------------------------------------------------------------
 	

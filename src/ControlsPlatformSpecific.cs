@@ -1,4 +1,4 @@
-using Moai.LlInput;
+using static Galbenor.LlInput;
 
 namespace TelviLin
 {

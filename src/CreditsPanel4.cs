@@ -5,6 +5,7 @@ namespace TelviLin
 	using Sce.PlayStation.HighLevel.GameEngine2D;
 	using Sce.PlayStation.HighLevel.GameEngine2D.Base;
 	using Sce.PlayStation.HighLevel.UI;
+	using Label = Sce.PlayStation.HighLevel.UI.Label;
 	
 	
 	public class CreditsPanel4 : Panel

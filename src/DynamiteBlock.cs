@@ -262,7 +262,7 @@ namespace TelviLin
 		{
 			// The start square is recorded only on the first push from rest, so
 			// HandleStoppedSliding measures the whole slide.
-			if( !m_bPushed && m_nState == ( uint )CSlidingBlock.EStates.ESB_STOPPED )
+			if( !m_bPushed && m_nState == ( uint )ESlidingBlockState.ESBS_NORMAL )
 			{
 				m_anPushStartPos[ 0 ] = m_anGridPos[ 0 ];
 				m_anPushStartPos[ 1 ] = m_anGridPos[ 1 ];
@@ -389,8 +389,7 @@ namespace TelviLin
 		{
 			// Only a block that is stopped or pushed against an object can explode, which stops
 			// repeated calls from starting the sequence twice.
-			if( ( m_nState == ( uint )CSlidingBlock.EStates.ESB_PUSHED_AGAINST_OBJECT )
-			|| ( m_nState == ( uint )CSlidingBlock.EStates.ESB_STOPPED ) )
+			if( m_nState == ( uint )ESlidingBlockState.ESBS_NORMAL )
 			{
 				Vector3 vTranslation;
 				GetWorldPosition( out vTranslation );

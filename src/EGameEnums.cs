@@ -235,6 +235,15 @@ namespace TelviLin
 		EMAX_GRADE_STAMP_TYPES
 	}
 
+	// Front-end sounds, in the order of SFrontEndResources.apSounds
+	public enum EFrontEndSFX
+	{
+		EFE_SWIPE = 0,
+		EFE_SELECT,
+		EFE_BACK,
+		EFE_CROWD_POS
+	}
+
     public enum EBackgroundPropType
     {
         EBPT_NORMAL,

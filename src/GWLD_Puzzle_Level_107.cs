@@ -4,7 +4,6 @@ using Sce.PlayStation.Core.Input;
 using Sce.PlayStation.Core.Graphics.Font;
 using Sce.PlayStation.HighLevel.GameEngine2D;
 using Sce.PlayStation.HighLevel.GameEngine2D.Base;
-using Sce.PlayStation.HighLevel.GameEngine2D.Scene;
 
 namespace TelviLin
 {

@@ -46,6 +46,23 @@ namespace TelviLin
         }
     }
 
+    public class SRenderBlit2DState
+    {
+        public Vector2 vScreenPos;
+        public Vector2 vScreenSize;
+        public Vector4 cColour;
+    }
+
+    /// <summary>
+    /// There is no 2D blit renderer: a blit draws nothing.
+    /// </summary>
+    public class LlRender
+    {
+        public static void BlitBuffer2DDraw(SRenderBlit2DBuffer p2DBuffer, STexture pTexture)
+        {
+        }
+    }
+
     public class SFont
     {
         public SFont()
@@ -57,6 +74,19 @@ namespace TelviLin
     {
         public SMaterial()
         {
+        }
+    }
+
+    public class LlMaterial
+    {
+        public static void SetFrom2DTexture(out SMaterial pMaterial, STexture pTexture)
+        {
+            pMaterial = new SMaterial();
+        }
+
+        public static void GetFrom2DTexture(out SMaterial pMaterial, STexture pTexture, Vector3 vColour)
+        {
+            pMaterial = new SMaterial();
         }
     }
 
@@ -90,6 +120,10 @@ namespace TelviLin
 
     public class SScreenResources
     {
+        public uint nStatType;
+        public uint nStatDataA;
+        public uint nStatDataB;
+
         public SScreenResources()
         {
         }
@@ -185,6 +219,73 @@ namespace TelviLin
         public CPolarPanelMenu()
         {
         }
+
+        public void Update(float fTimeMS)
+        {
+        }
+
+        public void Render()
+        {
+        }
+
+        public void Destroy(bool bComponents)
+        {
+        }
+
+        /// <summary>
+        /// The menu holds no blocks, so no name is found.
+        /// </summary>
+        public object GetResource(string pName)
+        {
+            return null;
+        }
+
+        public void SnapToActiveState()
+        {
+        }
+    }
+
+    public class CConsumable
+    {
+        public enum EConsumeStatus
+        {
+            ECS_NONE,
+            ECS_COMPLETED
+        }
+    }
+
+    /// <summary>
+    /// A panel menu entry; nothing is ever consumed.
+    /// </summary>
+    public class CPolarBlock
+    {
+        public CConsumable.EConsumeStatus GetStatus()
+        {
+            return CConsumable.EConsumeStatus.ECS_NONE;
+        }
+
+        public void SetDeactivated(bool bDeactivated)
+        {
+        }
+
+        public void SetVisible(bool bVisible)
+        {
+        }
+    }
+
+    public class CMenuToggle
+    {
+        public uint GetValue()
+        {
+            return 0;
+        }
+    }
+
+    public class CWorldCharacter
+    {
+        public static string g_OutfitWigFile;
+        public static string g_OutfitTeeFile;
+        public static string g_OutfitTieFile;
     }
 
     public class SGUILayoutInfo

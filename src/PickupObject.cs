@@ -52,7 +52,7 @@ namespace TelviLin
 
 		#region Functions
 		
-		public override CGridObject.EGridObjectType GetType()
+		public override EGridObjectType GetType()
 		{
 			return EGridObjectType.EGOT_PICKUP_OBJECT;
 		}

@@ -27,21 +27,21 @@ namespace TelviLin
 
 			// Snaps the angle to the nearest multiple of 90 degrees. Angles within 45 degrees of a
 			// full turn wrap back to 0.
-			fRotationY = LlMath.RestrictToIntervalFloat(fRotationY, 0.0f, 2.0f * LlMath.MATHS_PI);
+			fRotationY = LlMath.RestrictToIntervalFloat(fRotationY, 0.0f, 2.0f * LlMath.PI);
 
-			if (fRotationY > 3.5f * LlMath.MATHS_PI / 2.0f)
+			if (fRotationY > 3.5f * LlMath.PI / 2.0f)
 			{
 				m_nRotation = 0; // 0 degrees
 			}
-			else if (fRotationY > 2.5f * LlMath.MATHS_PI / 2.0f)
+			else if (fRotationY > 2.5f * LlMath.PI / 2.0f)
 			{
 				m_nRotation = 270;
 			}
-			else if (fRotationY > 1.5f * LlMath.MATHS_PI / 2.0f)
+			else if (fRotationY > 1.5f * LlMath.PI / 2.0f)
 			{
 				m_nRotation = 180;
 			}
-			else if (fRotationY > 0.5f * LlMath.MATHS_PI / 2.0f)
+			else if (fRotationY > 0.5f * LlMath.PI / 2.0f)
 			{
 				m_nRotation = 90;
 			}

@@ -1,6 +1,5 @@
 using Galbenor;
 using Sce.PlayStation.Core;
-using ABTesting;
 
 namespace TelviLin
 {

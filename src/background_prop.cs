@@ -3,12 +3,6 @@ using Galbenor;
 
 namespace TelviLin
 {
-	public enum EBackgroundPropType
-	{
-		EBPT_NORMAL,
-		EBPT_SCROLLING_BACKGROUND,
-	}
-
 	public class SBackgroundPropInfo
 	{
 		public uint nShapeHash;
@@ -203,7 +197,7 @@ namespace TelviLin
 			else
 				m_pShape = new Galbenor.CShapeObject(CResourceManager.g_ResourceManager.GetGlobalResources().pMissingShape, 2);
 
-			m_pShape.GetShapeObject().nPriorityBase = (uint)Galbenor.ERenderSortPriority.ERSP_BACKGROUND_PROP;
+			m_pShape.GetShapeObject().nPriorityBase = (uint)Galbenor.ERenderPriorities.ERP_ENVIRONMENT;
 			m_pShape.SetPosition(ref pmPos);
 			// Every prop is added to the scene here; subclasses that need it hidden must remove it
 			// afterwards.

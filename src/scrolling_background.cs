@@ -24,7 +24,7 @@ namespace TelviLin
 			m_pNextTile = null;
 
 			// One below the prop priority so tiles sort behind normal props.
-			m_pShape.GetShapeObject().nPriorityBase = (uint)Galbenor.ERenderSortPriority.ERSP_BACKGROUND_PROP - 1;
+			m_pShape.GetShapeObject().nPriorityBase = (uint)Galbenor.ERenderPriorities.ERP_ENVIRONMENT - 1;
 			// The base constructor added the node; it is removed until the manager starts using
 			// this tile.
 			RemoveFromScene();

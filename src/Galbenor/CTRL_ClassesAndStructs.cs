@@ -8,7 +8,6 @@ using Sce.PlayStation.Core;
 using Sce.PlayStation.Core.Input;
 
 using Sce.PlayStation.HighLevel.UI;
-using EZConsole;
 using Galbenor;
  
 namespace Galbenor

@@ -7,6 +7,10 @@ namespace Galbenor
 	public struct Colour
 	{
 		private uint m_nColour;
+
+		// White and grey tints as the puzzle map multiplies them in (red, green, blue)
+		public static readonly Sce.PlayStation.Core.Vector3 White = new Sce.PlayStation.Core.Vector3(1.0f, 1.0f, 1.0f);
+		public static readonly Sce.PlayStation.Core.Vector3 Grey = new Sce.PlayStation.Core.Vector3(0.5f, 0.5f, 0.5f);
 		
 		public uint Raw()
 		{

@@ -121,7 +121,7 @@ namespace Galbenor {
             return new SLightDirectional(pColour, vDirection);
         }
 
-        public static SLightPoint CreatePoint(float fIntensity, Sce.PlayStation.Core.Vector3 pColour, Sce.PlayStation.Core.Vector3 pPosition, float fRadius, float fConstantFactor, float fQuadraticFactor)
+        public static SLightPoint CreatePoint(float fIntensity, Sce.PlayStation.Core.Vector3 pColour, Sce.PlayStation.Core.Vector3 pPosition, float fRadius, float fConstantFactor, float fQuadraticFactor = 1.0f)
         {
             return new SLightPoint(fIntensity, pColour, pPosition, fRadius, fConstantFactor, fQuadraticFactor);
         }

@@ -799,4 +799,11 @@ namespace Galbenor
 
 
  }
+
+	// Angle constants the player code uses
+	public static class EMath
+	{
+		public const float PI = LlMath.PI;
+		public const float PI_2 = LlMath.PI / 2.0f;
+	}
 }

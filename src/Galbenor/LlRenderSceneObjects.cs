@@ -116,7 +116,7 @@ namespace Galbenor {
             }
         }
 
-        public uint PlayAnim(uint nAnimHash, bool bLooped, float fSpeed, float fBlendIn)
+        public uint PlayAnim(uint nAnimHash, bool bLooped, float fSpeed = 1.0f, float fBlendIn = 0)
         {
             if (mModel.Motions.Length == 0)
             {
@@ -130,7 +130,7 @@ namespace Galbenor {
                 nMotion = aAnimList[nAnimHash].m_nMotion;
             }
 
-            mModel.Motions[nMotion].FrameRepeat = bLooped ? BasicMotionRepeatMode.REPEAT_REPEAT : BasicMotionRepeatMode.REPEAT_NONE;
+            mModel.Motions[nMotion].FrameRepeat = bLooped ? BasicMotionRepeatMode.Cycle : BasicMotionRepeatMode.Hold;
 
             mModel.Motions[nMotion].FrameRate = 24 * fSpeed; // 24fps 
 

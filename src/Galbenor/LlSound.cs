@@ -47,7 +47,7 @@ namespace Galbenor
 			{
 			}
 			// Initialise group volume settings
-			for (uint i = 0; i < (uint)ESoundVolumeGroup.ESVG_COUNT; i++)
+			for (uint i = 0; i < (uint)ESoundVolumeGroup.EMAX_SOUND_VOLUME_GROUPS; i++)
 			{
 				g_SoundVar.afGroupVolumes[i] = 1.0f;
 			}

@@ -642,7 +642,7 @@ namespace Galbenor {
                     LlMath.Matrix4SetIdentity(out mOrientation);
                     switch (pEmitter.eOrientation)
                     {
-                    case (uint)SParticleOrientation.SCREEN:
+                    case (uint)EParticleOrientation.EPO_SCREEN:
                         LlMath.Matrix4SetRotationZ(ref mOrientation, p_particle.fSpin);
 
                         // Non-convex screen-oriented quads take the inverted camera rotation so
@@ -654,7 +654,7 @@ namespace Galbenor {
                         LlMath.Matrix4SetTranslation(ref mOrientation, ref pos);
                         break;
 
-                    case (uint)SParticleOrientation.VELOCITY:
+                    case (uint)EParticleOrientation.EPO_VELOCITY:
 
                         // particle direction is its velocity
                         zAxis = p_particle.vVel;
@@ -827,13 +827,13 @@ namespace Galbenor {
                             (uint)SParticleEmitterFlags.BOUND_TO_EFFECT) != 0) {
                                 // Bound particles are clamped inside the effect's min and max box
                                 // every step.
-                                SParticleEffectObject pEffectObj = pParticle.pEmitterObj.pEffect;
+                                SParticleEffectObject pBoundEffect = pParticle.pEmitterObj.pEffect;
                                 pParticle.vPos.X = LlMath.RestrictToIntervalFloat(pParticle.vPos.X,
-                                    pEffectObj.vBoundMin.X, pEffectObj.vBoundMax.X);
+                                    pBoundEffect.vBoundMin.X, pBoundEffect.vBoundMax.X);
                                 pParticle.vPos.Y = LlMath.RestrictToIntervalFloat(pParticle.vPos.Y,
-                                    pEffectObj.vBoundMin.Y, pEffectObj.vBoundMax.Y);
+                                    pBoundEffect.vBoundMin.Y, pBoundEffect.vBoundMax.Y);
                                 pParticle.vPos.Z = LlMath.RestrictToIntervalFloat(pParticle.vPos.Z,
-                                    pEffectObj.vBoundMin.Z, pEffectObj.vBoundMax.Z);
+                                    pBoundEffect.vBoundMin.Z, pBoundEffect.vBoundMax.Z);
                         }
                     }
 

@@ -206,6 +206,16 @@ namespace Galbenor
 		public const uint CONTROL_FLAG_NORMALISE = (1 << 4);                                        /// normalise input axis value (if axis >= 0 then this will make the max axis
 
 		///@}
+		/// Controller element flags: the LlControlElement flags they are tested as
+		public enum EElementFlags : uint
+		{
+			EF_TOGGLED = CONTROL_FLAG_DOWN,
+			EF_TRIGGERED = CONTROL_FLAG_PRESSED,
+			EF_HAS_REPEATS = CONTROL_FLAG_REPEATING,
+			EF_REPEATS = CONTROL_FLAG_REPEATS,
+			EF_ANALOG = CONTROL_FLAG_NORMALISE,
+		}
+		public const float IGNORE_ELEMENT_NEW_VALUE = INPUT_INVALID_VALUE;                          /// new element value that keeps the old one
 		public const uint INPUT_RECORD_MAX_BUTTONS = (32);
 		public const uint INPUT_RECORD_MAX_VALUES = (16);
 		public const uint INPUT_MAX_MOTORS = (2);
@@ -344,6 +354,12 @@ namespace Galbenor
 			public ushort nElement1;                /// first control element
 			public ushort nElement2;            /// second control element
 			public ushort nElement3;            /// third control element
+
+			public static class ELogicalControllerElementType
+			{
+				public const ushort E_CURSOR = (ushort)ELogicalInputType.ELIT_AXIS_X;
+				public const ushort E_BUTTON = (ushort)ELogicalInputType.ELIT_BUTTON;
+			}
 		}
 
 		/// Description of logical controller

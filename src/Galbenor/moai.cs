@@ -96,6 +96,44 @@ namespace Galbenor
 		EPEF_2D_EFFECT		= 1 << 4,		// Use orthogonal rendering, no z pressure for the particles
 		EPEF_PAUSED			= 1 << 5		// Deactivates the emitter and all of it's particles until unpaused
 	}
+
+	// Emitter flags as the particle system tests them: the runtime ones are the EParticleEmitterFlags bits
+	internal enum SParticleEmitterFlags
+	{
+		ENABLED				= (int)EParticleEmitterFlags.EPEF_SPAWNING,
+		DESTROYED			= (int)EParticleEmitterFlags.EPEF_DEAD,
+		OWNER				= (int)EParticleEmitterFlags.EPEF_PART_OF_EFFECT,
+		BOUND_TO_EFFECT		= (int)EParticleEmitterFlags.EPEF_BOUNDED,
+		IGNORE_EMIT_GROUP	= (int)EParticleEmitterFlags.EPEF_PAUSED,
+		ATTACHED			= 1 << 6,		// Particles move with the effect
+		CONVEX				= 1 << 7		// Particles keep their own plane
+	}
+
+	internal enum SParticleEmitTypes	// Emitter type of an effect file
+	{
+		POINT,
+		CIRCLE
+	}
+
+	internal enum SPBlendMode			// Blend mode of an effect file
+	{
+		NORMAL,
+		SUB,
+		ADD,
+		REVERSE_SUB,
+		SCREEN,
+		REVERSE_SUB_SCREEN
+	}
+
+	public enum EMoaiRenderPass			// Render pass a shape is drawn in
+	{
+		EMOAI_PASS_LIT_3D
+	}
+
+	public enum ESurfaceSide
+	{
+		ESS_BOTH = 1					// Also the quad count the decal renderer begins with
+	}
 	
 	public enum ESceneNodeType		// Types of node
 	{
