@@ -30,7 +30,7 @@ public class LlResource
 	};
 
 	/// <summary>
-	/// Calls the load callback at once, and only for known names; an unknown name never calls back.
+	/// Calls the load callback at once; an unknown name calls back with null (file not found).
 	/// The pool is not used.
 	/// </summary>
 	public static void LoadAsync(LLRESPOOL pPool, string pFilename, object pUser)
@@ -40,8 +40,8 @@ public class LlResource
 		if (m_resourceMap.ContainsKey(pFilename))
 		{
 			pResFile = m_resourceMap[pFilename];
-			CResourceManager.ResourceBlockLoadCallback(pResFile, pUser);
 		}
+		CResourceManager.ResourceBlockLoadCallback(pResFile, pUser);
 	}
 
 	/// <summary>
