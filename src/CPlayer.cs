@@ -609,10 +609,8 @@ namespace TelviLin
 
 			uint nDirection = 0;
 
-			// The dominant axis wins; inputs are truncated to int before comparing, so only full
-			// deflection (magnitude 1) counts and analogue values below that fall to the up/down
-			// branch.
-			if ( LlMath.Abs( (int)anInputs[ (int)EGridDim.EGRIDDIM_X ] ) > LlMath.Abs( (int)anInputs[ (int)EGridDim.EGRIDDIM_Z ] ) )
+			// The dominant axis wins; a tie falls to the up/down branch.
+			if ( LlMath.Fabs( anInputs[ (int)EGridDim.EGRIDDIM_X ] ) > LlMath.Fabs( anInputs[ (int)EGridDim.EGRIDDIM_Z ] ) )
 			{
 				// Dead zone of 0.2 on either axis before a direction is taken.
 				if ( anInputs[ (int)EGridDim.EGRIDDIM_X ] < -0.2f )

@@ -690,7 +690,7 @@ namespace TelviLin
 				// One star for any recorded moves, one for the time grade, one for the moves
 				// grade; each grade counts only when it returns 0.
 				uint nStars = 0;
-				if ( (int)CPuzzleModeManager.g_PuzzleModeManager.GetLevelFewestMoves( (uint)nPuzzleNumber ) > 0 )
+				if ( (int)CPuzzleModeManager.g_PuzzleModeManager.GetLevelFewestMoves( (uint)nPuzzleNumber ) >= 0 )
 				{
 					nStars++;
 				}
@@ -748,7 +748,7 @@ namespace TelviLin
 				LockedText.Text = UIStringTable.Get( UIStringID.RESID56 );
 				
 				uint nStars = 0;
-				if ( (int)CPuzzleModeManager.g_PuzzleModeManager.GetLevelFewestMoves( (uint)nPuzzleNumber ) > 0 )
+				if ( (int)CPuzzleModeManager.g_PuzzleModeManager.GetLevelFewestMoves( (uint)nPuzzleNumber ) >= 0 )
 				{
 					nStars++;
 				}
