@@ -1,12 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
 using Galbenor;
-using Sce.PlayStation.Core.Environment;
-using Sce.PlayStation.Core.Graphics;
-using Sce.PlayStation.Core.Input;
-using Sce.PlayStation.HighLevel.UI;
 using Xunit;
 
 namespace TelviLin.Tests
@@ -14,7 +9,8 @@ namespace TelviLin.Tests
 	/// <summary>
 	/// Pause, win, fail, pack milestone and saved progress (issue 7, jobs 7-11), and the rules they
 	/// rest on. Pack 0's levels are a 4x2 room: the bear at (0,0), the exit at (3,0), so holding
-	/// Right from the countdown on walks onto the exit with no push.
+	/// Right from the countdown on walks onto the exit with no push (puzzle 3 also has a
+	/// metal block at (1,0) and water at (2,0), so it can be lost).
 	/// </summary>
 	[Collection("game")]
 	public class ResultsTests
@@ -247,28 +243,31 @@ namespace TelviLin.Tests
 		}
 
 		[Fact]
-		public void FailedDialogButtonsGiveTheChoicesThePlayLoopReads()
+		public void LosingTheMetalBlockFailsThenReplayAndPuzzleMenuWork()
 		{
-			// Job 9 in process: no generated level can be lost, so the dialog is shown directly.
-			// Puzzle Menu must read as the loop's quit value and Replay Puzzle as its restart value.
-			GraphicsContext graphics = new GraphicsContext();
-			UISystem.Initialize(graphics);
-			UISystem.SetScene(new Scene());
-			PuzzleFailedDialog dialog = new PuzzleFailedDialog();
-			foreach (string choice in new[] { "EPFDCR_QUIT", "EPFDCR_RESTART" })
+			File.Delete(GameRun.SaveFile);
+			// Puzzle 3 (open on a fresh save) has a metal block at (1,0) and water at (2,0): facing it
+			// from (0,0) and pushing loses the block. Replay Puzzle, the same loss, then Puzzle Menu.
+			string output = GameRun.Run(TO_LEVELS + "700" + NEXT_TILE + "760" + NEXT_TILE + "840 tap 480 270\n" +
+				"1200 press Right 5\n1220 press Cross\n1380 shot\n1400 tap 670 445\n1520 shot\n" +
+				"1760 press Right 5\n1780 press Cross\n1940 shot\n1960 tap 290 445\n2080 shot\n2081 quit\n");
+			foreach (int nFrame in new[] { 1380, 1940 })
 			{
-				dialog.Reset();
-				dialog.Show();
-				Frames(graphics, 40, null);
-				Assert.Equal(0u, dialog.m_nDone);
-				float fX = choice == "EPFDCR_QUIT" ? 290 : 670;
-				Frames(graphics, 1, Touch(TouchStatus.Down, fX, 445));
-				Frames(graphics, 1, Touch(TouchStatus.Up, fX, 445));
-				Type eReturns = typeof(CStatePuzzleModeGame).GetNestedType("EPuzzleFailedDialogComponetReturns", BindingFlags.NonPublic);
-				Assert.Equal(Convert.ToUInt32(Enum.Parse(eReturns, choice)), dialog.m_nDone);
-				dialog.Hide();
-				Frames(graphics, 20, null);
+				string failed = GameRun.Shot(output, nFrame);
+				Assert.StartsWith("shot " + nFrame + "\nscene PuzzleFailedDialog", failed);
+				foreach (string widget in new[] { "Label Label_1 \"Failed!\"", "Button MenuButton \"Puzzle Menu\"", "Button ReplayButton \"Replay Puzzle\"" })
+					Assert.Contains(widget, failed);
 			}
+			// Replay Puzzle: the same level from the start, HUD back.
+			string replay = GameRun.Shot(output, 1520);
+			Assert.StartsWith("shot 1520\nscene StatePuzzleModeGame", replay);
+			Assert.Contains("Label PuzzleLabel \"Puzzle 3\"", replay);
+			Assert.Contains("Label Label_3 \"Moves: 0\"", replay);
+			// Puzzle Menu: the level select, the failed puzzle still unsolved.
+			string menu = GameRun.Shot(output, 2080);
+			Assert.StartsWith("shot 2080\nscene FrontendPuzzleModeScene", menu);
+			Assert.Contains("Label PuzzleNumber \"Puzzle 3\"", menu);
+			Assert.Contains("Label LockedText \"Unsolved!\"", menu);
 		}
 
 		[Fact]
@@ -321,22 +320,6 @@ namespace TelviLin.Tests
 		static CGameState NextStateOf(CGameState pCleanUp)
 		{
 			return (CGameState)typeof(CStateCleanUp).GetField("m_pNextState", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pCleanUp);
-		}
-
-		static void Frames(GraphicsContext graphics, int count, List<TouchData> touches)
-		{
-			for (int i = 0; i < count; i++)
-			{
-				SystemEvents.CheckEvents();
-				UISystem.Update(touches);
-				graphics.SwapBuffers();
-				touches = null;
-			}
-		}
-
-		static List<TouchData> Touch(TouchStatus status, float x, float y)
-		{
-			return new List<TouchData> { new TouchData { Status = status, X = x / 960.0f - 0.5f, Y = y / 544.0f - 0.5f } };
 		}
 
 		static string TimeLabel(string shot)
