@@ -357,7 +357,7 @@ namespace TelviLin
 				{
 					eType = SGridObjectType.PUZZLE_PICKUP_STANDARD,
 					pShape = new Galbenor.SShape { nShapeHash = 759735499u },
-					pData = new SPickupObjectResourceData { },
+					pData = new SPickupObjectResourceData { pActivePFX = new Galbenor.SParticleEffect("HINTPICKUPACTIVE") },
 				},
 				
 				new SGridObjectTypeInfo // BREAKABLE

@@ -56,6 +56,11 @@ namespace TelviLin
 		{
 			return EGridObjectType.EGOT_PICKUP_OBJECT;
 		}
+
+		public override bool IsPickup()
+		{
+			return true;
+		}
 		
 		public override void Update(float fTimeDelta)
 		{
