@@ -363,7 +363,7 @@ namespace TelviLin
 
 				if( m_pDynamiteBlockResources.pFuseEffect != null )
 				{
-					for( uint i = 0; i < ( uint )EGridObjectUser.EGOU_MAX; ++i )
+					for( uint i = 0; i < ( uint )c_anDynamiteBlockFuseAttach.Length; ++i )
 					{
 						if( m_apFuseEffects[ i ] == null )
 						{
@@ -531,7 +531,7 @@ namespace TelviLin
 
 		protected void UpdateFusePositions()
 		{
-			for( uint i = 0; i < ( uint )EGridObjectUser.EGOU_MAX; ++i )
+			for( uint i = 0; i < ( uint )c_anDynamiteBlockFuseAttach.Length; ++i )
 			{
 				if( m_apFuseEffects[ i ] != null )
 				{

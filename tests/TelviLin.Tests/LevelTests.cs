@@ -31,13 +31,17 @@ namespace TelviLin.Tests
 				CGridWorld world = (CGridWorld)worldField.GetValue(puzzle);
 				Assert.NotNull(game.GetCurrentLevelSettingsResource());
 
-				// The scene file: a 4x2 grid, the bear at (0,0), an ice block at (1,1), the exit at (3,0).
-				Assert.Equal(4, world.GetSizeX());
-				Assert.Equal(2, world.GetSizeZ());
+				// The scene file: a 4x2 grid, the bear at (0,0), an ice block at (1,1), the exit at (3,0)
+				// (the rule rooms, puzzles 6-9, 12 and 13, have the bear at (0,0) too: RuleTests).
 				CPlayer player = game.GetPlayerManager().GetPlayer(0);
 				Assert.True(player != null && player.GetGridPosX() == 0 && player.GetGridPosZ() == 0, "no player at (0,0) in level " + n);
-				Assert.IsType<CIceBlock>(world.GetObjectOnGrid(1, 1));
-				Assert.Equal(ETileType.ETT_EXIT, world.GetGridTileType(3, 0));
+				if ((n < 5 || n > 8) && n != 11 && n != 12)
+				{
+					Assert.Equal(4, world.GetSizeX());
+					Assert.Equal(2, world.GetSizeZ());
+					Assert.IsType<CIceBlock>(world.GetObjectOnGrid(1, 1));
+					Assert.Equal(ETileType.ETT_EXIT, world.GetGridTileType(3, 0));
+				}
 
 				// The settings object, one level for each way the GWLD files name their settings.
 				switch (n)

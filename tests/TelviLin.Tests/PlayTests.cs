@@ -20,7 +20,7 @@ namespace TelviLin.Tests
 
 		// Writes SAVEDATA.BIN through the game's own save code, with pack 0 results (level, moves,
 		// time).
-		static void SeedSave(params float[] afResults)
+		internal static void SeedSave(params float[] afResults)
 		{
 			File.Delete(GameRun.SaveFile);
 			CPuzzleModeManager.g_PuzzleModeManager.Initialise(CFG_PuzzleMode.resource);
@@ -277,7 +277,7 @@ namespace TelviLin.Tests
 			}
 		}
 
-		static CGridWorld StartLevel(uint n)
+		internal static CGridWorld StartLevel(uint n)
 		{
 			Start();
 			CGameOptions.g_GameOptions.SetTouchControls(0);
@@ -290,14 +290,14 @@ namespace TelviLin.Tests
 			return (CGridWorld)worldField.GetValue(CStatePuzzleModeGame.g_cStateCStatePuzzleModeGame);
 		}
 
-		static void QuitLevel()
+		internal static void QuitLevel()
 		{
 			CGameState.LlStateMachineChangeState(CGameManager.g_GameManager.QuitLevel());
 			Frames(() => CGameState.LlStateMachineGetCurrentState() == CStateNewFrontEndPuzzleMode.g_cStateCStateNewFrontEndPuzzleMode);
 		}
 
 		// Runs the program's frame update (1/60 s apart) until bDone holds, or n times.
-		static void Frames(Func<bool> bDone, int n = 1)
+		internal static void Frames(Func<bool> bDone, int n = 1)
 		{
 			for (int i = 0; i < 120 && (bDone == null ? i < n : !bDone()); i++)
 			{

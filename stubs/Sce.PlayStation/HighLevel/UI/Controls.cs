@@ -31,6 +31,11 @@ namespace Sce.PlayStation.HighLevel.UI
 	{
 		public event EventHandler<TouchEventArgs> ButtonAction;
 
+		public Button()
+		{
+			Focusable = true;
+		}
+
 		public string Text { get; set; }
 		public UIFont TextFont { get; set; }
 		public UIColor TextColor { get; set; }
@@ -69,6 +74,11 @@ namespace Sce.PlayStation.HighLevel.UI
 	{
 		public event EventHandler<TouchEventArgs> CheckedChanged;
 
+		public CheckBox()
+		{
+			Focusable = true;
+		}
+
 		public bool Checked { get; set; }
 
 		internal override bool TakesTouch
@@ -93,7 +103,8 @@ namespace Sce.PlayStation.HighLevel.UI
 	}
 
 	// A finger on it sets the value from its x position across the slider's width, as it goes
-	// down and as it moves. Its dump text is the value.
+	// down and as it moves; Left and Right on the pad move it by one Step (a tenth of its range
+	// when Step is 0). Its dump text is the value.
 	public class Slider : Widget
 	{
 		public event EventHandler<SliderValueChangeEventArgs> ValueChanging;
@@ -101,6 +112,7 @@ namespace Sce.PlayStation.HighLevel.UI
 		public Slider()
 		{
 			MaxValue = 1.0f;
+			Focusable = true;
 		}
 
 		public float MinValue { get; set; }
@@ -128,6 +140,18 @@ namespace Sce.PlayStation.HighLevel.UI
 				fValue = MinValue + (float)Math.Round((fValue - MinValue) / Step, MidpointRounding.AwayFromZero) * Step;
 				fValue = Math.Max(MinValue, Math.Min(MaxValue, fValue));
 			}
+			Change(fValue);
+		}
+
+		// nSign -1 for Left, 1 for Right.
+		internal void OnPadStep(int nSign)
+		{
+			float fStep = Step > 0.0f ? Step : (MaxValue - MinValue) / 10.0f;
+			Change(Math.Max(MinValue, Math.Min(MaxValue, Value + nSign * fStep)));
+		}
+
+		void Change(float fValue)
+		{
 			if (fValue != Value)
 			{
 				Value = fValue;

@@ -6,8 +6,9 @@ namespace Sce.PlayStation.HighLevel.UI
 {
 	// Pages sit in lines of PanelsPerLine (all in one line when it is not set): page i is at column
 	// i % PanelsPerLine, line i / PanelsPerLine. Only the current page is visible. A horizontal
-	// swipe moves one page along the line, a vertical swipe one line up or down; a tap on the
-	// panel that no widget on the page takes raises PanelClickedAction.
+	// swipe moves one page along the line, a vertical swipe one line up or down (and so do the
+	// pad's directions when it has the focus); a tap on the panel that no widget on the page
+	// takes raises PanelClickedAction.
 	public class PagePanel : Widget
 	{
 		public struct SPageIndex
@@ -23,6 +24,11 @@ namespace Sce.PlayStation.HighLevel.UI
 		SPageIndex m_sCurrent;
 		int m_nPanelsPerLine;
 		internal bool m_bDragging;
+
+		public PagePanel()
+		{
+			Focusable = true;
+		}
 
 		public int PageCount
 		{
@@ -116,26 +122,26 @@ namespace Sce.PlayStation.HighLevel.UI
 		// A swipe by (fDx, fDy) pixels: the finger moving left shows the next page, up the next line.
 		internal void Swipe(float fDx, float fDy)
 		{
-			SPageIndex next = m_sCurrent;
 			if (Math.Abs(fDx) >= Math.Abs(fDy))
 			{
-				next.x += fDx < 0.0f ? 1 : -1;
-				if (next.x < 0 || next.x >= LineLength)
-				{
-					return;
-				}
+				Turn(fDx < 0.0f ? 1 : -1, 0);
 			}
 			else
 			{
-				next.y += fDy < 0.0f ? 1 : -1;
-				if (next.y < 0)
-				{
-					return;
-				}
+				Turn(0, fDy < 0.0f ? 1 : -1);
 			}
-			if (next.y * LineLength + next.x >= m_aPages.Count)
+		}
+
+		// Moves nDx pages along the line and nDy lines down; false (and no move) when there is
+		// no page there.
+		internal bool Turn(int nDx, int nDy)
+		{
+			SPageIndex next = m_sCurrent;
+			next.x += nDx;
+			next.y += nDy;
+			if (next.x < 0 || next.x >= LineLength || next.y < 0 || next.y * LineLength + next.x >= m_aPages.Count)
 			{
-				return;
+				return false;
 			}
 			m_sCurrent = next;
 			LayoutPages();
@@ -143,6 +149,7 @@ namespace Sce.PlayStation.HighLevel.UI
 			{
 				ScrollAction(this, EventArgs.Empty);
 			}
+			return true;
 		}
 
 		internal override void OnTap()

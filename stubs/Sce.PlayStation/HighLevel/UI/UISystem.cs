@@ -1,4 +1,4 @@
-// Stand-in for the console SDK: the UI toolkit's system (scene stack, dialogs, update, touch dispatch, screen dump).
+// Stand-in for the console SDK: the UI toolkit's system (scene stack, dialogs, update, touch and pad dispatch, screen dump).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -11,7 +11,8 @@ namespace Sce.PlayStation.HighLevel.UI
 {
 	// Keeps the scene stack and the shown dialogs. Update counts 1000/60 ms a call (frames are
 	// paced at 60 a second), hands the first touch to the topmost layer (the last shown dialog,
-	// else the top scene), calls every scene's and widget's OnUpdate and advances the effects.
+	// else the top scene) and the game pad's presses to a focus in it, calls every scene's and
+	// widget's OnUpdate and advances the effects.
 	// Render draws nothing itself; it only gives visible widgets their Render call.
 	public static class UISystem
 	{
@@ -119,6 +120,7 @@ namespace Sce.PlayStation.HighLevel.UI
 
 		public static void Update(List<TouchData> touchDataList, ref GamePadData gamePadData)
 		{
+			DispatchPad(gamePadData.Buttons);
 			Update(touchDataList);
 		}
 
@@ -306,6 +308,122 @@ namespace Sce.PlayStation.HighLevel.UI
 		}
 
 		//------------------------------------------------------------------------------------
+		// Game pad. A press is a button down this frame that was up the frame before. The focus
+		// is one focusable, visible and enabled widget of the top layer: the first direction
+		// pressed focuses the first of them in tree order, each later one the nearest (centre to
+		// centre) whose centre lies that way. A focused slider takes Left and Right as its value;
+		// a focused page panel turns its pages and hands the focus on where it has no page that
+		// way. Cross on the focused widget does what a tap on it does.
+
+		static GamePadButtons s_ePadHeld;
+		static Widget s_pFocus;
+
+		static void DispatchPad(GamePadButtons eButtons)
+		{
+			GamePadButtons ePressed = eButtons & ~s_ePadHeld;
+			s_ePadHeld = eButtons;
+			// Read every frame, so a focus that left the top layer is dropped at once and a layer
+			// shown again starts with none.
+			Widget focus = Focus;
+			if ((ePressed & GamePadButtons.Left) != 0)
+			{
+				PadMove(-1, 0);
+			}
+			if ((ePressed & GamePadButtons.Right) != 0)
+			{
+				PadMove(1, 0);
+			}
+			if ((ePressed & GamePadButtons.Up) != 0)
+			{
+				PadMove(0, -1);
+			}
+			if ((ePressed & GamePadButtons.Down) != 0)
+			{
+				PadMove(0, 1);
+			}
+			focus = Focus;
+			if ((ePressed & GamePadButtons.Cross) != 0 && focus != null)
+			{
+				focus.OnTap();
+			}
+		}
+
+		// The focused widget while it is still focusable and live in the top layer, else null.
+		static Widget Focus
+		{
+			get
+			{
+				if (s_pFocus != null)
+				{
+					Widget root = s_pFocus;
+					while (root.m_pParent != null)
+					{
+						root = root.m_pParent;
+					}
+					if (!s_pFocus.Focusable || !s_pFocus.IsLive || root != TopLayerRoot)
+					{
+						s_pFocus = null;
+					}
+				}
+				return s_pFocus;
+			}
+		}
+
+		static void PadMove(int nDx, int nDy)
+		{
+			Widget focus = Focus;
+			List<Widget> aFocusable = new List<Widget>();
+			if (TopLayerRoot != null)
+			{
+				AddFocusable(TopLayerRoot, aFocusable);
+			}
+			if (focus == null)
+			{
+				s_pFocus = aFocusable.Count > 0 ? aFocusable[0] : null;
+				return;
+			}
+			if (focus is Slider && nDx != 0)
+			{
+				((Slider)focus).OnPadStep(nDx);
+				return;
+			}
+			if (focus is PagePanel && ((PagePanel)focus).Turn(nDx, nDy))
+			{
+				return;
+			}
+			float fX = focus.ScreenX + focus.Width / 2.0f;
+			float fY = focus.ScreenY + focus.Height / 2.0f;
+			float fBest = float.MaxValue;
+			foreach (Widget w in aFocusable)
+			{
+				float fDx = w.ScreenX + w.Width / 2.0f - fX;
+				float fDy = w.ScreenY + w.Height / 2.0f - fY;
+				float fDistance = fDx * fDx + fDy * fDy;
+				if (fDx * nDx + fDy * nDy > 0.0f && fDistance < fBest)
+				{
+					s_pFocus = w;
+					fBest = fDistance;
+				}
+			}
+		}
+
+		static void AddFocusable(Widget widget, List<Widget> aFocusable)
+		{
+			if (!widget.Visible || !widget.Enabled || widget.m_bDisposed)
+			{
+				return;
+			}
+			if (widget.Focusable)
+			{
+				aFocusable.Add(widget);
+			}
+			foreach (Widget child in widget.m_aChildren)
+			{
+				AddFocusable(child, aFocusable);
+			}
+		}
+
+		//------------------------------------------------------------------------------------
 		// Screen dump.
 
 		static Dictionary<Type, FieldInfo[]> s_aWidgetFields = new Dictionary<Type, FieldInfo[]>();
@@ -313,8 +431,9 @@ namespace Sce.PlayStation.HighLevel.UI
 		// For each shown dialog (last shown first) and each scene on the stack (top first): a line
 		// "scene <Type>", then one line for each visible widget under it (none under an invisible
 		// one), depth first in tree order: "  <Type> <Name> "<text>" <x>,<y> <w>x<h>", the position
-		// on the screen and the size rounded to whole units. Name is the widget's Name, else the
-		// name of the field holding it in its scene or in a game-defined widget above it, else -.
+		// on the screen and the size rounded to whole units, then " focused" on the pad's focus.
+		// Name is the widget's Name, else the name of the field holding it in its scene or in a
+		// game-defined widget above it, else -.
 		internal static void WriteShot(TextWriter w)
 		{
 			for (int i = s_aDialogs.Count - 1; i >= 0; --i)
@@ -347,10 +466,29 @@ namespace Sce.PlayStation.HighLevel.UI
 				}
 				string strText = child.ShotText ?? "";
 				strText = strText.Replace("\r\n", "\\n").Replace("\n", "\\n").Replace("\r", "\\n");
-				w.WriteLine(string.Format(CultureInfo.InvariantCulture, "  {0} {1} \"{2}\" {3},{4} {5}x{6}",
+				w.WriteLine(string.Format(CultureInfo.InvariantCulture, "  {0} {1} \"{2}\" {3},{4} {5}x{6}{7}",
 					child.GetType().Name, ShotName(child, owner), strText,
-					Round(child.ScreenX), Round(child.ScreenY), Round(child.Width), Round(child.Height)));
+					Round(child.ScreenX), Round(child.ScreenY), Round(child.Width), Round(child.Height),
+					child == Focus ? " focused" : ""));
+				WriteSprites(w, child.RootUIElement);
 				WriteChildren(w, child, owner);
+			}
+		}
+
+		// One line a sprite the widget draws: `    UISprite <image file> <units> <w>x<h>` (the first unit's size).
+		static void WriteSprites(TextWriter w, UIElement element)
+		{
+			foreach (UIElement child in element.m_aChildren)
+			{
+				UISprite sprite = child as UISprite;
+				if (sprite != null)
+				{
+					UISpriteUnit unit = sprite.m_aUnits.Length > 0 ? sprite.m_aUnits[0] : new UISpriteUnit();
+					w.WriteLine(string.Format(CultureInfo.InvariantCulture, "    UISprite {0} {1} {2}x{3}",
+						sprite.Image != null ? Path.GetFileName(sprite.Image.m_strFilename) : "-",
+						sprite.m_aUnits.Length, Round(unit.Width), Round(unit.Height)));
+				}
+				WriteSprites(w, child);
 			}
 		}
 

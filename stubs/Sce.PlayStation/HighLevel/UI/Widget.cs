@@ -347,7 +347,7 @@ namespace Sce.PlayStation.HighLevel.UI
 
 	public class UISprite : UIElement, IDisposable
 	{
-		UISpriteUnit[] m_aUnits;
+		internal UISpriteUnit[] m_aUnits;
 
 		public UISprite(int unitCount)
 		{
