@@ -470,7 +470,10 @@ namespace Sce.PlayStation.HighLevel.UI
 					child.GetType().Name, ShotName(child, owner), strText,
 					Round(child.ScreenX), Round(child.ScreenY), Round(child.Width), Round(child.Height),
 					child == Focus ? " focused" : ""));
-				WriteSprites(w, child.RootUIElement);
+				if (child.m_pRootUIElement != null)
+				{
+					WriteSprites(w, child.m_pRootUIElement);
+				}
 				WriteChildren(w, child, owner);
 			}
 		}

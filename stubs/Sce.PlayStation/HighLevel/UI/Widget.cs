@@ -18,7 +18,7 @@ namespace Sce.PlayStation.HighLevel.UI
 		float m_fWidth;
 		float m_fHeight;
 		Matrix4 m_mTransform = Matrix4.Identity;
-		UIElement m_pRootUIElement;
+		internal UIElement m_pRootUIElement;
 
 		public Widget()
 		{
