@@ -6,9 +6,6 @@ namespace TelviLin.Tests
 	[Collection("game")]
 	public class MapTests
 	{
-		// Main menu → Play Game → pack 0: the level select is up by frame ~700.
-		const string TO_LEVELS = "420 tap 480 390\n520 tap 675 211\n640 tap 480 270\n";
-
 		//------------------------------------------------------------------------------------------
 		// View Map draws each level's map from its .PLVL: one sprite an image, one unit a cell, the
 		// floor in two checkered images. Puzzle 1 is 4x2 (bear, ice block, exit); puzzle 3 adds a
@@ -17,7 +14,7 @@ namespace TelviLin.Tests
 		public void ViewMapShowsEachLevelsMapSprites()
 		{
 			File.Delete(GameRun.SaveFile);
-			string output = GameRun.Run(TO_LEVELS + "740 tap 262 507\n800 shot\n" +		// View Map on: Puzzle 1
+			string output = GameRun.Run(PlayTests.TO_LEVELS + "740 tap 262 507\n800 shot\n" +		// View Map on: Puzzle 1
 				"820 drag 700 270 400 270 10\n860 drag 700 270 400 270 10\n920 shot\n" +	// two columns on: Puzzle 3
 				"940 tap 262 507\n980 shot\n981 quit\n");								// View Map off
 			string first = GameRun.Shot(output, 800);

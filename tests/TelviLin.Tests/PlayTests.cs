@@ -14,7 +14,7 @@ namespace TelviLin.Tests
 		const BindingFlags PRIVATE = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 
 		// Main menu → Play Game → pack 0 (the free pack): the level select is up by frame ~700.
-		const string TO_LEVELS = "420 tap 480 390\n520 tap 675 211\n640 tap 480 270\n";
+		internal const string TO_LEVELS = "420 tap 480 390\n520 tap 675 211\n640 tap 480 270\n";
 		// ... then the first tile: the level plays ("GO!") from frame ~1010.
 		const string TO_LEVEL_1 = TO_LEVELS + "740 tap 480 270\n";
 

@@ -19,7 +19,7 @@ namespace TelviLin.Tests
 		const string TO_LEVELS = "420 tap 480 390\n520 tap 675 211\n620 tap 480 270\n";
 		// Finger moving left: the next tile in the row; finger moving up: the next row.
 		const string NEXT_TILE = " drag 700 270 300 270 20\n";
-		const string NEXT_ROW = " drag 480 400 480 100 20\n";
+		internal const string NEXT_ROW = " drag 480 400 480 100 20\n";
 
 		[Fact]
 		public void PauseResumesHelpsRestartsAndQuits()

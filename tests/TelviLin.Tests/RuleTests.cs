@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using System.Reflection;
 using Xunit;
 
 namespace TelviLin.Tests
@@ -13,12 +10,9 @@ namespace TelviLin.Tests
 	[Collection("game")]
 	public class RuleTests
 	{
-		const BindingFlags PRIVATE = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 		const EGridObjectUser P1 = EGridObjectUser.EGOU_PLAYER_1;
 
-		// Title → main menu → pack select → pack 0's level select (up by ~700).
-		const string TO_LEVELS = "420 tap 480 390\n520 tap 675 211\n640 tap 480 270\n";
-		const string NEXT_ROW = " drag 480 400 480 100 20\n";
+		const string NEXT_ROW = ResultsTests.NEXT_ROW;
 		const string PREVIOUS_TILE = " drag 300 270 700 270 20\n";
 		// The results page offers its buttons some 750 frames after the solve.
 		const string NEXT_PUZZLE = " tap 790 477\n";
@@ -30,7 +24,7 @@ namespace TelviLin.Tests
 		public void RoomsAreSolvedThroughTheirRules()
 		{
 			PlayTests.SeedSave(0, 0, 1f, 1, 0, 1f, 2, 0, 1f, 9, 0, 1f);
-			string output = GameRun.Run(TO_LEVELS + "740" + NEXT_ROW + "800 tap 480 270\n" +
+			string output = GameRun.Run(PlayTests.TO_LEVELS + "740" + NEXT_ROW + "800 tap 480 270\n" +
 				"1100 press Right 60\n1170 shot\n1180 press Cross\n1200 press Right 30\n1300 shot\n" +	// 6: snow
 				"2100" + NEXT_PUZZLE + "2450 press Right 5\n2470 press Cross\n" +						// 7: ice breaks
 				"2520 press Right 13\n2540 press Up 13\n2640 shot\n" +
