@@ -264,10 +264,11 @@ namespace TelviLin.Tests
 		}
 
 		//------------------------------------------------------------------------------------------
-		// In-process: the program's own start-up, pack 0, then level n of it as its tile starts it.
+		// In-process: the program's own start-up, pack nPack (0 unless given), then level n of it as its
+		// tile starts it.
 		static bool s_bStarted;
 
-		static void Start()
+		internal static void Start()
 		{
 			if (!s_bStarted)
 			{
@@ -277,14 +278,14 @@ namespace TelviLin.Tests
 			}
 		}
 
-		internal static CGridWorld StartLevel(uint n)
+		internal static CGridWorld StartLevel(uint n, uint nPack = 0)
 		{
 			Start();
 			CGameOptions.g_GameOptions.SetTouchControls(0);
-			CStateNewFrontEndPuzzleMode.g_cStateCStateNewFrontEndPuzzleMode.SetSelectedPack(0);
-			CPuzzleModeManager.g_PuzzleModeManager.SetLevelPack(0);
+			CStateNewFrontEndPuzzleMode.g_cStateCStateNewFrontEndPuzzleMode.SetSelectedPack(nPack);
+			CPuzzleModeManager.g_PuzzleModeManager.SetLevelPack(nPack);
 			FieldInfo worldField = typeof(CStateGameBase).GetField("m_pWorld", PRIVATE);
-			CGameState.LlStateMachineChangeState(CGameManager.g_GameManager.InitForPuzzleMode(n, 0));
+			CGameState.LlStateMachineChangeState(CGameManager.g_GameManager.InitForPuzzleMode(n + 50 * nPack, nPack));
 			Frames(null);
 			Frames(() => worldField.GetValue(CStatePuzzleModeGame.g_cStateCStatePuzzleModeGame) != null);
 			return (CGridWorld)worldField.GetValue(CStatePuzzleModeGame.g_cStateCStatePuzzleModeGame);

@@ -127,7 +127,7 @@ namespace TelviLin.Tests
 			return null;
 		}
 
-		static void Frames(GraphicsContext graphics, int count, List<TouchData> touches = null)
+		internal static void Frames(GraphicsContext graphics, int count, List<TouchData> touches = null)
 		{
 			for (int i = 0; i < count; i++)
 			{
@@ -143,14 +143,14 @@ namespace TelviLin.Tests
 			return new List<TouchData> { new TouchData { Status = status, X = x / 960.0f - 0.5f, Y = y / 544.0f - 0.5f } };
 		}
 
-		static void Tap(GraphicsContext graphics, float x, float y)
+		internal static void Tap(GraphicsContext graphics, float x, float y)
 		{
 			Frames(graphics, 1, Touch(TouchStatus.Down, x, y));
 			Frames(graphics, 1, Touch(TouchStatus.Up, x, y));
 		}
 
 		// Finger moving left: the next page.
-		static void Swipe(GraphicsContext graphics)
+		internal static void Swipe(GraphicsContext graphics)
 		{
 			Frames(graphics, 1, Touch(TouchStatus.Down, 700, 270));
 			Frames(graphics, 1, Touch(TouchStatus.Move, 450, 270));

@@ -1,3 +1,9 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using Sce.PlayStation.Core.Graphics;
+using Sce.PlayStation.Core.Services;
+using Sce.PlayStation.HighLevel.UI;
 using Xunit;
 
 namespace TelviLin.Tests
@@ -5,7 +11,8 @@ namespace TelviLin.Tests
 	/// <summary>
 	/// The puzzle rules that How to Play teaches, each in a room of pack 0 (see the README): snow
 	/// block (puzzle 6), ice block breaking (7), bridge hole (8), dyno block and cracked stone (9),
-	/// switches and door (12), the other block types and the camera pan (13).
+	/// switches and door (12), the other block types and the camera pan (13); the rolling barrel on
+	/// the swaying slope of pack 2's puzzle 15.
 	/// </summary>
 	[Collection("game")]
 	public class RuleTests
@@ -149,6 +156,50 @@ namespace TelviLin.Tests
 			timed.Update(1.0f);
 			Assert.False(timed.IsActivated());
 			PlayTests.QuitLevel();
+		}
+
+		// Rolling barrel (pack 2, puzzle 15: a 6x3 room on a swaying slope, the barrel at (5,1)): it
+		// starts rolling once the surface leans, squashes the bear in its way (the level is lost)
+		// and rolls on until CanRoll stops it at the edge.
+		[Fact]
+		public void BarrelRollsWithTheSlopeSquashesTheBearAndStopsAtTheEdge()
+		{
+			// Pack 2 bought: the pack select's ticket check unlocks its page, and a tap opens it.
+			InAppPurchaseDialog.TestMarkBought("product2");
+			GraphicsContext graphics = new GraphicsContext();
+			UISystem.Initialize(graphics);
+			PlayTests.Start();
+			CInAppPurchaseManager.g_InAppPurchaseManager = new CInAppPurchaseManager();
+			UISystem.SetScene(new FrontendMenuLevelScene());
+			PurchaseTests.Frames(graphics, 40);
+			PurchaseTests.Swipe(graphics);
+			PurchaseTests.Swipe(graphics);
+			for (int i = 0; i < 2; i++)
+			{
+				PurchaseTests.Tap(graphics, 480, 270);
+				PurchaseTests.Frames(graphics, 40);
+			}
+			Assert.Equal(2u, CStateNewFrontEndPuzzleMode.g_cStateCStateNewFrontEndPuzzleMode.GetSelectedPack());
+
+			CGridWorld world = PlayTests.StartLevel(14, 2);
+			CPlayer player = CGameManager.g_GameManager.GetPlayerManager().GetPlayer(0);
+			CGridObject barrel = world.GetObjectOnGrid(5, 1);
+			Assert.IsType<CRollingBlock>(barrel);
+			player.Move(2, 1, 0.0f, 0.0f);
+			PlayTests.Frames(() => barrel.GetGridPosX() < 5);
+			Assert.True(world.GetGridSurfaceObject(4, 1).GetRotationZ() > 0.0157f);
+			PlayTests.Frames(() => player.m_bDead);
+			PlayTests.Frames(() => barrel.GetGridPosX() == 0);
+			PlayTests.Frames(() => AppMain.GetUIScene("puzzlefailed") is PuzzleFailedDialog failed && failed.Visible);
+			PlayTests.Frames(null, 30);
+			Assert.Equal(0, barrel.GetGridPosX());
+			((PuzzleFailedDialog)AppMain.GetUIScene("puzzlefailed")).Hide();
+			PlayTests.QuitLevel();
+
+			// The stand-in's products are per process: pack 2 goes back to unpaid for the other tests.
+			((HashSet<string>)typeof(InAppPurchaseDialog).GetField("s_pBought", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Remove("product2");
+			CInAppPurchaseManager.g_InAppPurchaseManager = new CInAppPurchaseManager();
+			File.Delete(GameRun.SaveFile);
 		}
 	}
 }
