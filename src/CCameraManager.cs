@@ -92,10 +92,11 @@ namespace TelviLin
 						{
 							Matrix4 mTrans = pInstance.mPos;
 							LlMath.Matrix4GetTranslation(out m_avLookAtPoints[j], ref mTrans);
-							// The valid flags are never set, so each matching shape adds to the
-							// count, even when two shapes share a marker hash.
+							// Each marker slot adds to the count once, even when two shapes
+							// share a marker hash.
 							if (!m_abValidLookAtPoint[j])
 							{
+								m_abValidLookAtPoint[j] = true;
 								m_nNumberOfLookAtPoints++;
 							}
 						}
@@ -149,6 +150,8 @@ namespace TelviLin
  				float fY = LlMath.Sin((m_fCameraShakeTimer + 1.2f) * (float)Math.PI * 16.0f) * fShake;
 				float fZ = LlMath.Sin((m_fCameraShakeTimer + 2.7f) * (float)Math.PI * 16.0f) * fShake;
 				LlMath.QuaternionSetRotation(out q, fX, fY, fZ);
+				pCamStateOut = new SCameraState();
+				LlCameraState.Interpolate(pCamStateOut, m_CamState, m_CamState, 0.0f);
 				LlMath.QuaternionMultiply(out pCamStateOut.qRotation, ref pCamStateOut.qRotation, ref q);
 			}
 		}
