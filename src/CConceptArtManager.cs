@@ -112,7 +112,7 @@ namespace TelviLin
 					continue;
 
 				// Only unlock if the chapter & grade criterion is satisfied...
-				bool bUnlockMaster = true;
+				bool bUnlockMaster = false;
 				uint nScreen = 0;
 				
 				// Find where we need to start...
@@ -122,6 +122,7 @@ namespace TelviLin
 					{
 						if (pEntry.m_pScreens[nScreen].nStatDataA == nChapter)
 						{
+							bUnlockMaster = true;
 							break;
 						}
 					}
