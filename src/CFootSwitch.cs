@@ -356,9 +356,9 @@ namespace TelviLin
 				{
 					m_bActivated					= m_aStateHistory[nActionIndex].bActivated;
 					m_eObjectApproachDir			= m_aStateHistory[nActionIndex].eObjectApproachDir;
-					// The object on top is not restored, so after a rewind the toggle counts
-					// whatever stands on it next frame as a fresh arrival.
-					m_pCurrentObject				= null;
+					// The object on top is restored too, so after a rewind the toggle does not
+					// count an object still standing on it as a fresh arrival.
+					m_pCurrentObject				= m_aStateHistory[nActionIndex].pCurrentObject;
 
 					if (m_bActivated)
 					{
