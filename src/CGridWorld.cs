@@ -1915,8 +1915,6 @@ namespace TelviLin
 							        m_apParticleEffects[i] = null;
 						        }
 					        }
-
-					        m_apParticleEffects = null;
 				        }
 				        else
 				        {
@@ -2636,6 +2634,10 @@ namespace TelviLin
 				        // Slow Down Music
 				        CMusicManager.g_MusicManager.SetChannelPitch( EMusicChannel.ECHANNEL_MUSIC, 0.25f );
 				        m_pHUD.PlaySound( EGameHUDSFX.EGH_SFX_FREEZE_START, false );
+				        if( m_hFreezeSound != 0 )
+				        {
+					        LlSound.ChannelStop( m_hFreezeSound );
+				        }
 				        m_hFreezeSound = m_pHUD.PlaySound( EGameHUDSFX.EGH_SFX_FREEZE_LOOP, true );
 			        }
 			        else
