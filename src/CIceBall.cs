@@ -105,6 +105,13 @@ namespace TelviLin
 		{
 			// Delete if exceed lifetime
 			m_fTimer				+= fTimeDelta;
+			Vector3		vStep;
+			Galbenor.LlMath.Vector3Scale(out vStep, ref m_vTravelDir, m_fSpeed * fTimeDelta);
+			Galbenor.LlMath.Vector3Add(out m_vWorldPosition, ref m_vWorldPosition, ref vStep);
+			if (m_pActiveEffect != null)
+			{
+				Galbenor.LlMath.Matrix4SetTranslation(ref m_pActiveEffect.mPos, ref m_vWorldPosition);
+			}
 			// The ball lives a fixed 10 seconds, measured from the last Fire call, then bursts and
 			// marks itself dead.
 			if (m_fTimer > 10.0f)
