@@ -414,6 +414,8 @@ namespace TelviLin
 			// restore it.
 			if(m_pWorld.RecordingActions() == true)
 				Disable();
+			else
+				m_bDead = true;
 		}
 
 		protected void TurnIntoBridge(bool bPlaySound)
