@@ -115,7 +115,7 @@ namespace TelviLin
 			{
 				// The roll stops once the surface levels out, unless this roll has already
 				// squashed something; in that case it carries on for as long as CanRoll allows.
-				if( ( Galbenor.LlMath.Fabs( pSurface.GetRotationZ() ) < ROLL_ANGLE_THRESHOLD ) && !m_bSquashedSomething )
+				if( ( ( pSurface == null ) || ( Galbenor.LlMath.Fabs( pSurface.GetRotationZ() ) < ROLL_ANGLE_THRESHOLD ) ) && !m_bSquashedSomething )
 				{
 					m_eRollDir = EGridDir.EGD_NONE;
 
