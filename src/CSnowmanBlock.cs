@@ -55,7 +55,7 @@ namespace TelviLin
 			{
 				Matrix4 mtxParticlePos = m_pShape.GetShapeObject().mPosition;
 				// Raises the sparkle one unit above the shape's position.
-				mtxParticlePos.M24 += 1.0f;
+				mtxParticlePos.M42 += 1.0f;
 				m_pSparkleEffect.mPos = mtxParticlePos;
 			}
 		}
