@@ -177,7 +177,7 @@ namespace Galbenor
 				SStateChange pStateChange = sVar.asStateChange[ii];
 				if (pStateChange.eChange == EStateChange.ESC_POP)
 				{
-					pStateChange.pState.End ();
+					sVar.apStateStack[sVar.nStackIndex].End ();
 					sVar.nStackIndex--;
 				}
 			}
@@ -207,8 +207,8 @@ namespace Galbenor
 		public static void LlStateMachinePopState ()
 		{
 			SStateMachineGlobal sVar = g_sStateMachineVar;
-			// The pop records the state that is on top now, so a push queued earlier in the same
-			// frame does not change which state gets popped.
+			// The pop records the state that is on top now; the queue pops whichever state is on
+			// top when the change is applied, after any push or pop queued before it.
 			CGameState pState = sVar.apStateStack[sVar.nStackIndex];
 			SStateChange pChange = sVar.asStateChange[++sVar.nChangeIndex];
 			pChange.pState = pState;
@@ -267,9 +267,10 @@ namespace Galbenor
 					break;
 				case EStateChange.ESC_POP:
 					// Stop state.
-					if (pStateChange.pState.IsStarted ())
+					pState = sVar.apStateStack[sVar.nStackIndex];
+					if (pState.IsStarted ())
 					{
-						pStateChange.pState.End ();
+						pState.End ();
 					}
 					// Pop state, leaving parent that we need to Update/Render.
 					sVar.nStackIndex--;
