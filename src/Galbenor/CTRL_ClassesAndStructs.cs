@@ -222,10 +222,11 @@ namespace Galbenor
                 Matrix4 m4Matrix = Matrix4.Identity;
                 Matrix4.RotationXyz(ref pCamera.vDebugRotation, out m4Matrix);
 
-                Vector4 vRowW = m4Matrix.RowW;
-                vRowW.X = pCamera.vDebugPosition.X;
-                vRowW.Y = pCamera.vDebugPosition.Y;
-                vRowW.Z = pCamera.vDebugPosition.Z;
+                Vector4 vColumnW = m4Matrix.ColumnW;
+                vColumnW.X = pCamera.vDebugPosition.X;
+                vColumnW.Y = pCamera.vDebugPosition.Y;
+                vColumnW.Z = pCamera.vDebugPosition.Z;
+                m4Matrix.ColumnW = vColumnW;
 
                 // m4Position holds the inverse of the rotation matrix, which makes it a view
                 // matrix rather than a world transform.
