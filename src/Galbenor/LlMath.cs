@@ -700,7 +700,7 @@ namespace Galbenor
 		}
 
 		/// <summary>
-		/// Both angles are wrapped into -PI..PI first. When they lie on opposite sides beyond PI/4,
+		/// Both angles are wrapped into -PI..PI first. When they are more than PI apart,
 		/// one is shifted by 2*PI so the interpolation takes the shorter way across ±PI.
 		/// </summary>
 		static public float LerpAngle( float fFrom, float fTo, float fFrac )
@@ -718,12 +718,12 @@ namespace Galbenor
 			}
 			else if( fFrac < 1.0f )
 			{
-				if( fTo > ( PI / 4.0f ) && fFrom < ( -PI / 4.0f ) )
+				if( ( fTo - fFrom ) > PI )
 				{
 					fRet = LERPFloat( fFrom + ( PI * 2.0f ), fTo, fFrac );
 					fRet = RestrictToIntervalFloat( fRet, -PI, PI );
 				}
-				else if( fTo < ( -PI / 4.0f ) && fFrom > ( PI / 4.0f ) )
+				else if( ( fFrom - fTo ) > PI )
 				{
 					fRet = LERPFloat( fFrom - ( PI * 2.0f ), fTo, fFrac );
 					fRet = RestrictToIntervalFloat( fRet, -PI, PI );
