@@ -152,6 +152,11 @@ namespace Galbenor {
                                 basicParam.SetLightDiffuse(ref pLight.m_vColour);
                                 basicParam.SetLightSpecular(ref vNoLight);
                             }
+                            else
+                            {
+                                basicParam.SetLightDiffuse(ref vNoLight);
+                                basicParam.SetLightSpecular(ref vNoLight);
+                            }
 
                             basicParam.SetPointLightCount(aPointLights.Count);
                             for (int i = 0; i < aPointLights.Count; i++)
