@@ -344,7 +344,7 @@ namespace Galbenor
 					// Play sample
 					if (pSFX.apSamples[nSampleIdx] != null)
 					{
-						nID = PlaySample3D(pSFX.apSamples[nSampleIdx], ref pvPosition, bMoving, ref pvVelocity, nLoopTimes, fMyVolume, fMyPitch, eVolumeGroup);
+						nID = PlaySample3D(pSFX.apSamples[nSampleIdx], ref pvPosition, bMoving, ref pvVelocity, nLoopTimes, fMyVolume, fMyPitch, eVolumeGroup, nPriority);
 					}
 				}
 			}
