@@ -85,7 +85,7 @@ namespace Galbenor
 				if ( nTickDelta < 0 )
 				{
 					// Covers a timestamp that has gone backwards since the last frame.
-					nTickDelta = -nTickDelta - (long)pS.nLastTime;
+					nTickDelta = 0;
 				}
 				
 				pS.nLastTime      = nTick;
