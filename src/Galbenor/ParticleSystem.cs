@@ -266,8 +266,10 @@ namespace Galbenor {
                     pEffectObj.asParticleEmitter[i - 1].pNext = pEffectObj.asParticleEmitter[i];
             }
             // Link last effect emitter to current emitter list
-            pEffectObj.asParticleEmitter[nEmitters - 1].pNext = pVar.pEmitter;
-            pVar.pEmitter = pEffectObj.asParticleEmitter[0];
+            if (nEmitters > 0) {
+                pEffectObj.asParticleEmitter[nEmitters - 1].pNext = pVar.pEmitter;
+                pVar.pEmitter = pEffectObj.asParticleEmitter[0];
+            }
             
             // Link effect to current effect list
             pEffectObj.pNext = pVar.pEffect;
@@ -545,7 +547,7 @@ namespace Galbenor {
                 {
                     case (uint)SPBlendMode.NORMAL:
                     // normal alpha blend
-                    context.SetBlendFunc(BlendFuncMode.Add, BlendFuncFactor.One, BlendFuncFactor.Zero);
+                    context.SetBlendFunc(BlendFuncMode.Add, BlendFuncFactor.SrcAlpha, BlendFuncFactor.OneMinusSrcAlpha);
                     break;
                     case (uint)SPBlendMode.SUB:
                     // subtract alpha blend ... blend func
@@ -696,9 +698,7 @@ namespace Galbenor {
                     }
 
                     // Draw polygon
-                    if (!bConvex) {
-                        pVar.m_imm.ImmAddQuad(aPVertex);
-                    }
+                    pVar.m_imm.ImmAddQuad(aPVertex);
                 }
             }
                 pVar.m_imm.ImmEndQuads();
