@@ -119,7 +119,7 @@ namespace Galbenor
 				mCamRotation = Matrix4.Identity;
 
 				// set to a roll rotation matrix
-				mCamRotation = Matrix4.RotationZ (fRoll);
+				mCamRotation = Matrix4.RotationZ (fRoll * (float)Math.PI / 180f);
 
 				// apply the roll correction to the camera rotation matrix
 				mLocalToWorld = mLocalToWorld.Multiply (mCamRotation);
@@ -283,10 +283,10 @@ namespace Galbenor
 			ELCM_CONTROLLER_1 = 0x02,
 			ELCM_CONTROLLER_2 = 0x04,
 			ELCM_CONTROLLER_3 = 0x08,
-			ELCM_CONTROLLER_4 = 0x01,
-			ELCM_CONTROLLER_5 = 0x02,
-			ELCM_CONTROLLER_6 = 0x04,
-			ELCM_CONTROLLER_7 = 0x08,
+			ELCM_CONTROLLER_4 = 0x10,
+			ELCM_CONTROLLER_5 = 0x20,
+			ELCM_CONTROLLER_6 = 0x40,
+			ELCM_CONTROLLER_7 = 0x80,
 			ELCM_CONTROLLER_MASK = 0x0FF,
 
 			ELCM_PLAYER_FLAG_SHIFT = 8,
@@ -1116,8 +1116,10 @@ namespace Galbenor
 							}
 							// The flag alone is not enough. After negation and boolean clamping
 							// the value must be non-zero, so a negated boolean source with the
-							// flag set still reports false.
-							return (fValue != 0.0F);
+							// flag set does not count and the remaining sources are checked.
+							if (fValue != 0.0F) {
+								return (true);
+							}
 						}
 					}
 				}
