@@ -1066,7 +1066,7 @@ namespace TelviLin
 		{
 			pHeader.nChunkID			= 2u;
 			// The length is computed from the current resources. When resources are null it counts
-			// the four-field level block, but the writer emits only a single zero in its place.
+			// the four-field level block, which the writer emits with a zero level count.
 			pHeader.nLength				= GetSaveGameDataSize();
 			pHeader.nVersion			= PUZZLEMODE_SAVEDATA_VERSION;
 			pHeader.nPad				= 0;
@@ -1097,9 +1097,12 @@ namespace TelviLin
 			}
 			else
 			{
-				// With no resources only a zero level count follows the header, and no unlock
-				// counts or level records are written.
+				// With no resources a zero level count and the three unlock counts follow the
+				// header, and no level records are written.
 				pStream.Write(0U);
+				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[0]);
+				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[1]);
+				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[2]);
 			}
 			
 			return pData;
