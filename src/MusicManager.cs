@@ -225,9 +225,9 @@ namespace TelviLin
 		//-----------------------
 		public void Play(EMusicChannel eChannel, int nTrack)
 		{
-			// Asking for the track already playing does nothing. Within this range check, -1
-			// passes and would then index the track array at -1.
-			if((nTrack != m_anCurrentTracks[(uint)eChannel]) && (nTrack>=-1) && (nTrack<m_nNumberOfTracks))
+			// Asking for the track already playing does nothing. Only track numbers from 0 up
+			// to the track count are accepted.
+			if((nTrack != m_anCurrentTracks[(uint)eChannel]) && (nTrack>=0) && (nTrack<m_nNumberOfTracks))
 			{
 				//This channel is already playing, so stop it
 				if(m_ahChannels[(uint)eChannel]!=0)
