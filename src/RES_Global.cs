@@ -482,12 +482,12 @@ namespace TelviLin
 					apBackgroundPropList = CFG_BackgroundPropList.resource,
 					pLightSettingsList = new SLevelLightSettingsList()
 					{
-						nSettingCount = (uint) 4,
+						nSettingCount = (uint) 3,
 						aSettings = new SLevelLightSettings[]
 						{
 							new SLevelLightSettings()
 							{
-								// The light table declares nSettingCount 4 but holds three
+								// The light table declares nSettingCount 3 and holds three
 								// entries; the first two are identical and the third is a darker
 								// blue set with a steeper direction and bloom 2. Levels 201 and
 								// 202 use nLightingIndex 1, which is the second entry.
