@@ -125,7 +125,8 @@ namespace TelviLin.Tests
 		}
 
 		// Switches (puzzle 12): the toggle switch flips on each arrival, and again when the bear
-		// leaves by the side it came from, not when it crosses; a timed switch lets go after its time.
+		// leaves by the side it came from, not when it crosses, and an undo keeps it as it was; a
+		// timed switch lets go after its time.
 		[Fact]
 		public void ToggleSwitchFollowsTheSidesAndTimedSwitchLetsGo()
 		{
@@ -155,6 +156,20 @@ namespace TelviLin.Tests
 			Assert.True(timed.IsActivated());
 			timed.Update(1.0f);
 			Assert.False(timed.IsActivated());
+
+			// Undoing a push made from the toggle leaves the toggle as it was under the bear.
+			CGridObject metal = world.GetObjectOnGrid(1, 0);
+			metal.Move(1, 1, 0.0f, 0.0f);
+			player.Move(2, 1, 0.4f, 0.0f);
+			PlayTests.Frames(null, 2);
+			Assert.False(toggle.IsActivated());
+			Assert.True(metal.Push(EGridDir.EGD_LEFT, P1));
+			world.RecordAction(player, metal);
+			PlayTests.Frames(() => metal.GetGridPosX() == 0);
+			Assert.True(world.UndoLastAction());
+			PlayTests.Frames(null, 2);
+			Assert.Equal(1, metal.GetGridPosX());
+			Assert.False(toggle.IsActivated());
 			PlayTests.QuitLevel();
 		}
 
