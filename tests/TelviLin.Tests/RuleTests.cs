@@ -75,8 +75,8 @@ namespace TelviLin.Tests
 
 		//------------------------------------------------------------------------------------------
 		// Dyno block (puzzle 9: bear, dyno, two free squares, cracked stone, exit): a slide of two
-		// squares explodes where it stops and the blast breaks the cracked stone; a one-square push
-		// is safe; a push against the edge lights a 3 s fuse.
+		// squares explodes where it stops, shakes the camera and breaks the cracked stone; a
+		// one-square push is safe; a push against the edge lights a 3 s fuse.
 		[Fact]
 		public void DynoBlockExplodesAfterASlideOrItsFuseButNotAfterOneSquare()
 		{
@@ -85,7 +85,12 @@ namespace TelviLin.Tests
 			Assert.IsType<CDynamiteBlock>(dyno);
 			Assert.IsType<CExplodableBlock>(world.GetObjectOnGrid(4, 0));
 			Assert.True(dyno.Push(EGridDir.EGD_RIGHT, P1));
-			PlayTests.Frames(() => world.GetObjectOnGrid(4, 0) == null);
+			PlayTests.Frames(() => !SteadyCamera(world) || world.GetObjectOnGrid(4, 0) == null);
+			for (int i = 0; i < 20; i++)
+			{
+				Assert.True(SteadyCamera(world));
+				PlayTests.Frames(null);
+			}
 			Assert.Null(world.GetObjectOnGrid(3, 0));
 			Assert.False(CGameManager.g_GameManager.GetPlayerManager().GetPlayer(0).m_bDead);
 			PlayTests.QuitLevel();
@@ -104,6 +109,15 @@ namespace TelviLin.Tests
 			PlayTests.Frames(() => world.GetObjectOnGrid(0, 0) == null);
 			Assert.IsType<CExplodableBlock>(world.GetObjectOnGrid(4, 0));
 			PlayTests.QuitLevel();
+		}
+
+		// The blast shakes the camera: reading the camera state twice gives the same turn.
+		static bool SteadyCamera(CGridWorld world)
+		{
+			world.GetCameraManager().GetCameraState(out Galbenor.SCameraState first);
+			Sce.PlayStation.Core.Quaternion qRotation = first.qRotation;
+			world.GetCameraManager().GetCameraState(out Galbenor.SCameraState second);
+			return qRotation.Equals(second.qRotation);
 		}
 
 		// Ice block: pushed against a wall it breaks (puzzle 7); slid onto a broken bridge's hole it
