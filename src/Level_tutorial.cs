@@ -449,13 +449,13 @@ namespace TelviLin
 				new SGridWorldSetting() 
                 { 
                     // The shape is chosen by nShapeHash while pShape is left null. The inner nType
-                    // is a GGor value describing the object, separate from the outer setting's
-                    // nType.
+                    // is an ESurfaceObjectType value describing the object, separate from the outer
+                    // setting's nType.
                     pData = new SSurfaceObjectInfo()
 					{ 
 						pShape = null,
 						nShapeHash = GGridWorldShapes.LEVEL_SURFACE_SLOPE_FORWARD,
-						nType = GGor.SURFACE_INFO,
+						nType = (uint)ESurfaceObjectType.ESOT_ANIMATED,
 						nSizeX = 18,
 						nSizeZ = 10,
 						vModelOffset = new Vector3(0.0f, 0.0f, 0.0f),
@@ -500,7 +500,7 @@ namespace TelviLin
 					{ 
 						pShape = null,
 						nShapeHash = GGridWorldShapes.LEVEL_SURFACE_SLOPE_BACKWARD,
-						nType = GGor.SURFACE_INFO,
+						nType = (uint)ESurfaceObjectType.ESOT_ANIMATED,
 						nSizeX = 11,
 						nSizeZ = 10,
 						vModelOffset = new Vector3(0.0f, 0.0f, 0.0f),
@@ -572,7 +572,7 @@ namespace TelviLin
 					{ 
 						pShape = null,
 						nShapeHash = GGridWorldShapes.LEVEL_SURFACE_SLOPE_FORWARD,
-						nType = GGor.SURFACE_INFO,
+						nType = (uint)ESurfaceObjectType.ESOT_ANIMATED,
 						nSizeX = 18,
 						nSizeZ = 10,
 						vModelOffset = new Vector3(0.0f, 0.0f, 0.0f),

@@ -209,11 +209,6 @@ namespace TelviLin
 		public const uint SETTING_SURFACE_INFO = (uint)EGridWorldSettingType.EGWS_SURFACE_OBJECT, TYPE_STATIC = (uint)ESurfaceObjectType.ESOT_STATIC;
 	}
 
-	public static class GGor
-	{
-		public const uint SURFACE_INFO = (uint)ESurfaceObjectType.ESOT_ANIMATED;
-	}
-
 	public static class GGridWorldShapes
 	{
 		public const uint LEVEL_SURFACE_SLOPE_FORWARD = 3244385242, LEVEL_SURFACE_SLOPE_BACKWARD = 2566419501;
