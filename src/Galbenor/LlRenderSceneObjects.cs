@@ -103,8 +103,7 @@ namespace Galbenor {
             // Returns true once the current frame is within fTime seconds of FrameEnd. For
             // example, at 24 fps with fTime 0.5 and an end frame of 60, this is true from frame 48
             // on.
-            bool bIsPlaying = (mModel.Motions[nChannelID].Frame >= fEnd);
-            return bIsPlaying;
+            return (mModel.Motions[nChannelID].Frame >= fEnd);
         }
 
         public void SetAnimationSpeed(uint nMotion, float fSpeed)
