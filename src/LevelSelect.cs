@@ -1053,10 +1053,10 @@ namespace TelviLin
 			{
 				try
 				{
-					UInt32 nBear1 = MoaiHash( "BLOCK_SWITCHBEAR" );
-					UInt32 nBear2 = MoaiHash( "BLOCK_SWITCHBLOCK" );
-					UInt32 nBear3 = MoaiHash( "BLOCK_SWITCHCLOCK" );
-					UInt32 nBear4 = MoaiHash( "BLOCK_SWITCHTOGGLE" );
+					UInt32 nSwitchBear = MoaiHash( "BLOCK_SWITCHBEAR" );
+					UInt32 nSwitchBlock = MoaiHash( "BLOCK_SWITCHBLOCK" );
+					UInt32 nSwitchClock = MoaiHash( "BLOCK_SWITCHCLOCK" );
+					UInt32 nSwitchToggle = MoaiHash( "BLOCK_SWITCHTOGGLE" );
 					UInt32 nMetal = MoaiHash( "BLOCK_METAL" );
 	                UInt32 nMetalOn = MoaiHash( "BLOCK_METAL_ON" );
 
@@ -1080,11 +1080,11 @@ namespace TelviLin
 						// A switch and a metal block on the same cell, in either order, merge into
 						// the metal-on tile. Otherwise the first item written to a cell wins and
 						// later ones are dropped.
-						if ( pMap[x,y] == nMetal && ( nMapItem == nBear1 || nMapItem == nBear2 || nMapItem == nBear3 || nMapItem == nBear4 ) )
+						if ( pMap[x,y] == nMetal && ( nMapItem == nSwitchBear || nMapItem == nSwitchBlock || nMapItem == nSwitchClock || nMapItem == nSwitchToggle ) )
 						{
 							pMap[x,y] = nMetalOn;
 						}
-						else if ( nMapItem == nMetal && ( pMap[x,y] == nBear1 || pMap[x,y] == nBear2 || pMap[x,y] == nBear3 || pMap[x,y] == nBear4 ) )
+						else if ( nMapItem == nMetal && ( pMap[x,y] == nSwitchBear || pMap[x,y] == nSwitchBlock || pMap[x,y] == nSwitchClock || pMap[x,y] == nSwitchToggle ) )
 						{
 							pMap[x,y] = nMetalOn;
 						}
