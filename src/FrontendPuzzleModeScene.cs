@@ -349,11 +349,11 @@ namespace TelviLin
 			m_nLoadCount = 0;
 			m_nLoadIndex = 0;
 			
-			uint stepId = CStateNewFrontEndPuzzleMode.g_cStateCStateNewFrontEndPuzzleMode.GetSelectedPack();
+			uint nPack = CStateNewFrontEndPuzzleMode.g_cStateCStateNewFrontEndPuzzleMode.GetSelectedPack();
 			
 			// The stage is wrapped into 0 to 49 so it always names one of the fifty pages built in
 			// the constructor.
-			int currentLevel = (int)CGameManager.g_GameManager.GetCurrentStage(stepId) % MAX_LEVELS;
+			int currentLevel = (int)CGameManager.g_GameManager.GetCurrentStage(nPack) % MAX_LEVELS;
 			
 			PagePanel.SPageIndex pageIdx = LevelSelectPanel.CurrentPageIndex;
 			// Pages sit five per row, matching PanelsPerLine; level 23 opens at column 3, row 4.
