@@ -27,13 +27,13 @@ namespace TelviLin
 			base.OnBegin();
 			// The scene is registered under "menulevel" once and reused after that, so its widgets
 			// survive leaving and re-entering this state.
-			TelviLin.FrontendMenuLevelScene m_PageOldSchoolScene = AppMain.GetUIScene("menulevel") as TelviLin.FrontendMenuLevelScene;
-			if(m_PageOldSchoolScene == null)
+			TelviLin.FrontendMenuLevelScene pScene = AppMain.GetUIScene("menulevel") as TelviLin.FrontendMenuLevelScene;
+			if(pScene == null)
 			{
-				m_PageOldSchoolScene = new TelviLin.FrontendMenuLevelScene();
-				AppMain.AddUIScene("menulevel",m_PageOldSchoolScene);
+				pScene = new TelviLin.FrontendMenuLevelScene();
+				AppMain.AddUIScene("menulevel",pScene);
 			}
-			Sce.PlayStation.HighLevel.UI.UISystem.SetScene(m_PageOldSchoolScene);
+			Sce.PlayStation.HighLevel.UI.UISystem.SetScene(pScene);
 			
 			return( true );
 		}
@@ -43,16 +43,16 @@ namespace TelviLin
 			base.OnEnd();
 		}
 			
-		public void ShowLevels(uint nLevelIndexOffset)
+		public void ShowLevels(uint nPack)
 		{
 			CStateNewFrontEndPuzzleMode cStateNewFrontEndPuzzleMode = CStateNewFrontEndPuzzleMode.g_cStateCStateNewFrontEndPuzzleMode;
 			// Show the puzzle mode menu
 			
 			// Set that we want to be shown a level pack
-			cStateNewFrontEndPuzzleMode.SetSelectedPack(nLevelIndexOffset);
+			cStateNewFrontEndPuzzleMode.SetSelectedPack(nPack);
 			// The selected pack must be set on both the puzzle-mode state and the manager before
 			// the fade starts.
-			CPuzzleModeManager.g_PuzzleModeManager.SetLevelPack(nLevelIndexOffset); // fill with next level pack
+			CPuzzleModeManager.g_PuzzleModeManager.SetLevelPack(nPack); // fill with next level pack
 			
 			// Fade out to the puzzle mode state
 			if (FadeOutToState(cStateNewFrontEndPuzzleMode, false))
