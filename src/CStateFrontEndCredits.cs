@@ -39,8 +39,7 @@ namespace TelviLin
             base.OnBegin();
             
             // only ready to create one of these
-            Scene newGameMapScene = (Scene)AppMain.GetUIScene("credits");
-            m_scene = newGameMapScene as CreditsScene;
+            m_scene = AppMain.GetUIScene("credits") as CreditsScene;
             if (m_scene == null)
             {
                 m_scene = new CreditsScene();
