@@ -147,9 +147,9 @@ namespace Galbenor
                                                     uint nMoveUp, uint nMoveDown, 
                                                     SCamera pCamera)
         {
-            // Scales movement to 60 fps: a 33 ms frame gives dc of about 2, so each frame moves
-            // twice as far.
-            float dc = LlSystem.GetTimeDelta() / 0.016666668f;
+            // Scales movement to 60 fps: a 33 ms frame gives fFrameScale of about 2, so each
+            // frame moves twice as far.
+            float fFrameScale = LlSystem.GetTimeDelta() / 0.016666668f;
 
             // When off, any controller pressing nActivate takes control; when on, the bound
             // controller pressing it again releases control.
@@ -175,48 +175,48 @@ namespace Galbenor
                 // Stick values are always read from controller 0, whichever controller pressed
                 // activate.
                 var eController = LlInput.ELogicalController.ELC_CONTROLLER_0;
-                var sf = LlInput.GetLogicalControllerElementValue(eController, nMoveX);
-                var sh = LlInput.GetLogicalControllerElementValue(eController, nMoveY);
-                var si = LlInput.GetLogicalControllerElementValue(eController, nMoveUp) - LlInput.GetLogicalControllerElementValue(eController, nMoveDown);
+                var fMoveX = LlInput.GetLogicalControllerElementValue(eController, nMoveX);
+                var fMoveZ = LlInput.GetLogicalControllerElementValue(eController, nMoveY);
+                var fMoveY = LlInput.GetLogicalControllerElementValue(eController, nMoveUp) - LlInput.GetLogicalControllerElementValue(eController, nMoveDown);
 
-                var sg = LlInput.GetLogicalControllerElementValue(eController, nRotX);
-                var ss = LlInput.GetLogicalControllerElementValue(eController, nRotY);
+                var fRotStickX = LlInput.GetLogicalControllerElementValue(eController, nRotX);
+                var fRotStickY = LlInput.GetLogicalControllerElementValue(eController, nRotY);
 
-                if (LlMath.Fabs(sf) > 0.0 || LlMath.Fabs(sh) > 0.0 || LlMath.Fabs(si) > 0.0)
+                if (LlMath.Fabs(fMoveX) > 0.0 || LlMath.Fabs(fMoveZ) > 0.0 || LlMath.Fabs(fMoveY) > 0.0)
                 {
                     // Scaling by 0.6 and then squaring keeps the sign: full deflection gives 0.36
                     // per frame and half gives 0.09, which softens small stick moves.
-                    sf *= 0.6f;
-                    sh *= 0.6f;
-                    si *= 0.6f;
+                    fMoveX *= 0.6f;
+                    fMoveZ *= 0.6f;
+                    fMoveY *= 0.6f;
 
                     // Square control's response
-                    sf = sf < 0.0 ? -(sf * sf) : sf * sf;
-                    sh = sh < 0.0 ? -(sh * sh) : sh * sh;
-                    si = si < 0.0 ? -(si * si) : si * si;
+                    fMoveX = fMoveX < 0.0 ? -(fMoveX * fMoveX) : fMoveX * fMoveX;
+                    fMoveZ = fMoveZ < 0.0 ? -(fMoveZ * fMoveZ) : fMoveZ * fMoveZ;
+                    fMoveY = fMoveY < 0.0 ? -(fMoveY * fMoveY) : fMoveY * fMoveY;
 
                     // The stick Y axis drives Z and the up/down pair drives Y; the move is rotated
                     // into the camera's facing before it is added to the position.
-                    var m4Pos = new Vector3(sf * dc, si * dc, sh * dc);
+                    var vMove = new Vector3(fMoveX * fFrameScale, fMoveY * fFrameScale, fMoveZ * fFrameScale);
                     Matrix4 m4Rot;
                     Matrix4.RotationXyz(ref pCamera.vDebugRotation, out m4Rot);
-                    Matrix4.TransformVector(ref m4Rot, ref m4Pos, out m4Pos);
-                    Vector3.Add(ref pCamera.vDebugPosition, ref m4Pos, out pCamera.vDebugPosition);
+                    Matrix4.TransformVector(ref m4Rot, ref vMove, out vMove);
+                    Vector3.Add(ref pCamera.vDebugPosition, ref vMove, out pCamera.vDebugPosition);
                 }
 
-                if (LlMath.Fabs(sg) > 0.0 || LlMath.Fabs(ss) > 0.0)
+                if (LlMath.Fabs(fRotStickX) > 0.0 || LlMath.Fabs(fRotStickY) > 0.0)
                 {
                     // Rotation uses 0.2 before squaring, so at most 0.04 radians per frame at 60
                     // fps.
-                    sg *= 0.2f;
-                    ss *= 0.2f;
+                    fRotStickX *= 0.2f;
+                    fRotStickY *= 0.2f;
 
-                    sg = sg < 0.0 ? -(sg * sg) : sg * sg;
-                    ss = ss < 0.0 ? -(ss * ss) : ss * ss;
+                    fRotStickX = fRotStickX < 0.0 ? -(fRotStickX * fRotStickX) : fRotStickX * fRotStickX;
+                    fRotStickY = fRotStickY < 0.0 ? -(fRotStickY * fRotStickY) : fRotStickY * fRotStickY;
 
                     // The vertical stick turns about X and the horizontal stick turns about Y.
-                    pCamera.vDebugRotation.X += ss * dc;
-                    pCamera.vDebugRotation.Y += sg * dc;
+                    pCamera.vDebugRotation.X += fRotStickY * fFrameScale;
+                    pCamera.vDebugRotation.Y += fRotStickX * fFrameScale;
                 }
 
                 Matrix4 m4Matrix = Matrix4.Identity;
