@@ -183,13 +183,12 @@ namespace TelviLin
 				            // back to the start cancels an earlier reading.
 				            m_nGestureDir = 4;
 
-				            // Despite the name, this is the plain length, not the squared one: a
-				            // drag has to pass 8 pixels before it counts as a direction.
-				            float fMagSq = LlMath.Vector2Length(ref v2Move);
+				            // A drag has to pass 8 pixels before it counts as a direction.
+				            float fMoveLength = LlMath.Vector2Length(ref v2Move);
 				            float fXZoneSize = LlMath.Fabs( v2Move.X );
 				            float fZZoneSize = LlMath.Fabs( v2Move.Y );
 
-				            if ( fMagSq > 8.0f )
+				            if ( fMoveLength > 8.0f )
 				            {
 					            // One axis must be more than twice the other. For example, a move
 					            // of (20, 9) reads as horizontal, while (20, 12) is too diagonal
@@ -471,8 +470,8 @@ namespace TelviLin
 
 							        if(bPushable == true)
 							        {
-                                        Boolean abValidDirs = false;
-                                        Boolean abAllValidDirs = false;
+                                        Boolean bAnyValidDir = false;
+                                        Boolean bAnyPlainDir = false;
 
                                         for (UInt32 i = 0; i < 4; ++i )
 								        {
@@ -523,7 +522,7 @@ namespace TelviLin
 
 									        if(m_abPushDirections[i] == true)
 									        {
-										        abValidDirs = true;
+										        bAnyValidDir = true;
 										        // The icon still equals its own index only when no
 										        // override was applied. The menu opens only if at
 										        // least one such plain direction exists. If every
@@ -531,13 +530,13 @@ namespace TelviLin
 										        // unchanged.
 										        if((UInt32)m_aePushDirectionIcons[i] == i)
 										        {
-											        abAllValidDirs = true;
+											        bAnyPlainDir = true;
 										        }
 									        }
 								        }
-								        if(abValidDirs == true)
+								        if(bAnyValidDir == true)
 								        {
-									        if(abAllValidDirs == true)
+									        if(bAnyPlainDir == true)
 									        {
 										        SetState( ETouchState.ETS_CHOOSE_PUSH_DIR );
 										        m_eCameraState = ECameraTarget.ECS_FIXED;
