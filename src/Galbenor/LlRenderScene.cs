@@ -241,9 +241,9 @@ namespace Galbenor {
             aPointLights = new ArrayList();
             aDirLights = new ArrayList();
 
-            for (int pLight = 0; pLight < pScene.aLights.Count; pLight++)
+            for (int nLight = 0; nLight < pScene.aLights.Count; nLight++)
             {
-                SRenderSceneNode pLNode = (SRenderSceneNode)pScene.aLights[pLight];
+                SRenderSceneNode pLNode = (SRenderSceneNode)pScene.aLights[nLight];
 
                 // Group IDs are bit masks. A light affects a shape when they share at least one
                 // bit, so group 0 gets no lights.

@@ -487,21 +487,21 @@ namespace Galbenor {
                 // Texture hash plus blend mode identifies a draw batch; two distinct pairs can sum
                 // to the same value and would then share a batch.
                 int nHash = p_particle.pEmitterObj.pEmitter.nTextureHash + (int)p_particle.pEmitterObj.pEmitter.nBlendMode;
-                int pLastMatch = -1;
+                int nBatch = -1;
 
                 if (hashList.Contains(nHash))
                 {
-                    pLastMatch = hashList.LastIndexOf(nHash);
+                    nBatch = hashList.LastIndexOf(nHash);
                 }
                 else
                 {
-                    pLastMatch = hashList.Count;
-                    particleSubLists[pLastMatch] = new List<SParticle>();
-                    bIsSubtractive[pLastMatch] = p_particle.pEmitterObj.pEmitter.nBlendMode == (uint)SPBlendMode.SUB;
+                    nBatch = hashList.Count;
+                    particleSubLists[nBatch] = new List<SParticle>();
+                    bIsSubtractive[nBatch] = p_particle.pEmitterObj.pEmitter.nBlendMode == (uint)SPBlendMode.SUB;
                     hashList.Add(nHash);
                 }
 
-                particleSubLists[pLastMatch].Add(p_particle);
+                particleSubLists[nBatch].Add(p_particle);
                 p_particle = p_particle.pNext;
             }
 
@@ -531,13 +531,13 @@ namespace Galbenor {
             context.SetDepthFunc(testDepth);
 
             // render non-subtractive then subtractive blended elements
-            for (int bFirstPass = 0; bFirstPass < hashList.Count * 2; bFirstPass++ )
+            for (int nPassIndex = 0; nPassIndex < hashList.Count * 2; nPassIndex++ )
             {
-                bool bSubPass = bFirstPass >= hashList.Count;
+                bool bSubPass = nPassIndex >= hashList.Count;
 
                 // Both halves map back onto the same batch index; the flag check skips batches
                 // that belong to the other half.
-                int nPass = bFirstPass % hashList.Count;
+                int nPass = nPassIndex % hashList.Count;
                 if (bIsSubtractive[nPass] != bSubPass)
                     continue;
                 
@@ -690,11 +690,11 @@ namespace Galbenor {
 
                     for (uint i = 0; i < 4; ++i) {
 
-                        Vector3 byref = aPVertex[i].Position.Xyz;
+                        Vector3 vVertexPos = aPVertex[i].Position.Xyz;
 
-                        LlMath.Matrix4TransformVector3Point(out byref, byref, mOrientation);
+                        LlMath.Matrix4TransformVector3Point(out vVertexPos, vVertexPos, mOrientation);
 
-                        aPVertex[i].Position = byref.Xyz1;
+                        aPVertex[i].Position = vVertexPos.Xyz1;
                     }
 
                     // Draw polygon
