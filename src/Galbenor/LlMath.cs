@@ -343,9 +343,9 @@ namespace Galbenor
 			return FMath.Sqrt( fNumber );
 		}
 
-		static public void QuaternionSetMatrix4( out Quaternion pQuat, ref Matrix4 pMatb )
+		static public void QuaternionSetMatrix4( out Quaternion pQuat, ref Matrix4 pMat )
 		{
-			pQuat = Quaternion.FromMatrix4( pMatb );
+			pQuat = Quaternion.FromMatrix4( pMat );
 		}
 
 		static public void QuaternionToEuler( out Vector3 pEuler, ref Quaternion pQuat )
@@ -565,63 +565,63 @@ namespace Galbenor
 			pMat.M43 = -(2.0f*fNear*fFar)/(fFar-fNear);
 		}
 
-		static public void Matrix4SetQuaternion( ref Matrix4 pMatb, ref Quaternion pQuat )
+		static public void Matrix4SetQuaternion( ref Matrix4 pMat, ref Quaternion pQuat )
 		{
 			Matrix4 tempMatrix;
 			
 			pQuat.ToMatrix4( out tempMatrix );
 			
-			pMatb.AxisX = tempMatrix.AxisX;
-			pMatb.AxisY = tempMatrix.AxisY;
-			pMatb.AxisZ = tempMatrix.AxisZ;
+			pMat.AxisX = tempMatrix.AxisX;
+			pMat.AxisY = tempMatrix.AxisY;
+			pMat.AxisZ = tempMatrix.AxisZ;
 		}
 
-		static public void Matrix4SetQuaternion( out Matrix4 pMatb, ref Quaternion pQuat, ref Vector3 pTrans )
+		static public void Matrix4SetQuaternion( out Matrix4 pMat, ref Quaternion pQuat, ref Vector3 pTrans )
 		{
 			Matrix4 tempMatrix = Matrix4.Identity;
 			
 			Matrix4SetQuaternion( ref tempMatrix, ref pQuat );
 			Matrix4SetTranslation( ref tempMatrix, ref pTrans );
 
-			pMatb = tempMatrix;
+			pMat = tempMatrix;
 		}
 
 
 
-		static public void Matrix4SetRotationX( ref Matrix4 pOutb, float fRotation )
+		static public void Matrix4SetRotationX( ref Matrix4 pOut, float fRotation )
 		{
 			float fSin = Sin( fRotation );
 			float fCos = Cos( fRotation );
 			
-			pOutb.M11 = 1.0f;
-			pOutb.M12 = 0.0f;
-			pOutb.M13 = 0.0f;
+			pOut.M11 = 1.0f;
+			pOut.M12 = 0.0f;
+			pOut.M13 = 0.0f;
 			
-			pOutb.M21 = 0.0f;
-			pOutb.M22 = fCos;
-			pOutb.M23 = fSin;
+			pOut.M21 = 0.0f;
+			pOut.M22 = fCos;
+			pOut.M23 = fSin;
 			
-			pOutb.M31 = 0.0f;
-			pOutb.M32 = -fSin;
-			pOutb.M33 = fCos;
+			pOut.M31 = 0.0f;
+			pOut.M32 = -fSin;
+			pOut.M33 = fCos;
 		}
 
-		static public void Matrix4SetRotationZ( ref Matrix4 pOutb, float fRotation )
+		static public void Matrix4SetRotationZ( ref Matrix4 pOut, float fRotation )
 		{
 			float fSin = Sin( fRotation );
 			float fCos = Cos( fRotation );
 			
-			pOutb.M11 = fCos;
-			pOutb.M12 = fSin;
-			pOutb.M13 = 0.0f;
+			pOut.M11 = fCos;
+			pOut.M12 = fSin;
+			pOut.M13 = 0.0f;
 			
-			pOutb.M21 = -fSin;
-			pOutb.M22 = fCos;
-			pOutb.M23 = 0.0f;
+			pOut.M21 = -fSin;
+			pOut.M22 = fCos;
+			pOut.M23 = 0.0f;
 			
-			pOutb.M31 = 0.0f;
-			pOutb.M32 = 0.0f;
-			pOutb.M33 = 1.0f;
+			pOut.M31 = 0.0f;
+			pOut.M32 = 0.0f;
+			pOut.M33 = 1.0f;
 		}
 
 
