@@ -425,7 +425,7 @@ namespace Galbenor
 			public  byte[] anPlayerMapping;                                                 /// player to physical controller mapping.
 
 			public LlInput.EInputRecordMode eRecordMode;                                                  /// Are we recording or replaying input.
-			public  int nBadReadsl;                                                  /// Tally of bad reads for burst load balancing
+			public  int nBadReads;                                                  /// Tally of bad reads for burst load balancing
 			public  int nCalibrated;                                                 /// flag for first read
 			public  int nCalibrationReads;                                           /// no of calibration reads
 			public  float fCalibrationLeft;                                          /// calibrated left d pad left value
