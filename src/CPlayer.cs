@@ -1190,9 +1190,9 @@ namespace TelviLin
 		{
 			CGridObject pRetVal	= null;
 			int nGridPosX		= m_anGridPos[(int)EGridDim.EGRIDDIM_X];
-			int nGridPosY		= m_anGridPos[(int)EGridDim.EGRIDDIM_Z];
+			int nGridPosZ		= m_anGridPos[(int)EGridDim.EGRIDDIM_Z];
 			int nOffsetX		= 0;
-			int nOffsetY		= 0;
+			int nOffsetZ		= 0;
 
 			switch( eDir )
 			{
@@ -1203,19 +1203,19 @@ namespace TelviLin
 					nOffsetX = 1;
 					break;
 				case EGridDir.EGD_UP:
-					nOffsetY = 1;
+					nOffsetZ = 1;
 					break;
 				case EGridDir.EGD_DOWN:
-					nOffsetY = -1;
+					nOffsetZ = -1;
 					break;
 			}
 
 			nGridPosX += nOffsetX;
-			nGridPosY += nOffsetY;
+			nGridPosZ += nOffsetZ;
 
-			while( m_pWorld.GetGridPosInLevel( nGridPosX, nGridPosY ) )
+			while( m_pWorld.GetGridPosInLevel( nGridPosX, nGridPosZ ) )
 			{
-				pRetVal = m_pWorld.GetObjectOnGrid( nGridPosX, nGridPosY );
+				pRetVal = m_pWorld.GetObjectOnGrid( nGridPosX, nGridPosZ );
 
 			    if ( pRetVal != null )
 			    {
@@ -1223,7 +1223,7 @@ namespace TelviLin
 			    }
 
 			    nGridPosX += nOffsetX;
-			    nGridPosY += nOffsetY;
+			    nGridPosZ += nOffsetZ;
 			}
 
 			return pRetVal;
@@ -1288,13 +1288,13 @@ namespace TelviLin
 			}
 			else
 			{
-				int nOffsetY = m_pSquashedByObject.GetGridPosZ() - m_anGridPos[(int)EGridDim.EGRIDDIM_Z];
+				int nOffsetZ = m_pSquashedByObject.GetGridPosZ() - m_anGridPos[(int)EGridDim.EGRIDDIM_Z];
 
-				if ( nOffsetY > 0 )
+				if ( nOffsetZ > 0 )
 				{
 					m_eFacingDir = EGridDir.EGD_UP;
 				}
-				else if ( nOffsetY < 0 )
+				else if ( nOffsetZ < 0 )
 				{
 					m_eFacingDir = EGridDir.EGD_DOWN;
 				}
