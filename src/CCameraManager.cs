@@ -325,10 +325,10 @@ namespace TelviLin
 			SAABB CentreAABB;
 			CentreAABB.vMax = Vector3.Zero;
 			CentreAABB.vMin = Vector3.Zero;
-			uint nXPlayers = 0;
+			uint nPlayer = 0;
 			// Only player 0 is read, so the centre is that player's position and the max distance
 			// works out to 0.
-			CPlayer pPlayer = m_pWorld.GetPlayer(nXPlayers);
+			CPlayer pPlayer = m_pWorld.GetPlayer(nPlayer);
 			Vector3 perPlayerPos;
 			SAABB PlayerAABB;
 			if (pPlayer != null)
@@ -356,7 +356,7 @@ namespace TelviLin
 			float fMaxPlayerDistance = 0.0f;
 			if (nPlayers != 0)
 			{
-				pPlayer = m_pWorld.GetPlayer(nXPlayers);
+				pPlayer = m_pWorld.GetPlayer(nPlayer);
 				if (pPlayer != null)
 				{
 					pPlayer.GetWorldPosition(out perPlayerPos);
