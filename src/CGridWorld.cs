@@ -55,7 +55,7 @@ namespace TelviLin
             
                 protected float						m_fFreezeTimer = -1.0f;
                 protected float						m_fBlockFallTimer = -1.0f;
-                protected float						m_fBlockFallTimer2 = -1.0f;
+                protected float						m_fBlockFallStopTimer = -1.0f;
                 protected uint						m_nBlockFallSound = 0;
             
                 protected CGameHUD					m_pHUD = null;
@@ -127,7 +127,7 @@ namespace TelviLin
 		            m_fFreezeTimer = -1.0f;
 
 		            m_fBlockFallTimer = -1.0f;
-		            m_fBlockFallTimer2 = -1.0f;
+		            m_fBlockFallStopTimer = -1.0f;
 		            m_nBlockFallSound = 0;
 
 		            m_pPlayerManager = pPlayerManager;
@@ -441,16 +441,16 @@ namespace TelviLin
 				        else
 				        {
 					        // Count Down To Start Of End
-					        if( m_fBlockFallTimer2 > 0.0f )
+					        if( m_fBlockFallStopTimer > 0.0f )
 					        {
-						        m_fBlockFallTimer2 -= fTimeDelta;
-						        if( m_fBlockFallTimer2 > 0.0f )
+						        m_fBlockFallStopTimer -= fTimeDelta;
+						        if( m_fBlockFallStopTimer > 0.0f )
 						        {
 							        // if < 0.25 then fade out
 							        float fVolume = 1.0f;
-							        if( m_fBlockFallTimer2 < 0.25f )
+							        if( m_fBlockFallStopTimer < 0.25f )
 							        {
-								        fVolume = m_fBlockFallTimer2 * 4.0f;
+								        fVolume = m_fBlockFallStopTimer * 4.0f;
 							        }
 							        LlSound.ChannelSetVolume( m_nBlockFallSound, fVolume );
 						        }
@@ -1482,12 +1482,12 @@ namespace TelviLin
 			        if( fHeightRand == 5.0f ) // Only For Normal Blocks
 			        {
 				        m_fBlockFallTimer = 0.5f; // Start Half A Second Delayed
-				        m_fBlockFallTimer2 = 2.8f;	// Stop Falling After ~3 Seconds (Should Be Just After lVL Has Completely Landed )
+				        m_fBlockFallStopTimer = 2.8f;	// Stop Falling After ~3 Seconds (Should Be Just After lVL Has Completely Landed )
 			        } 
 			        else // Must Be The Falling Cage Blocks
 			        {
 				        m_fBlockFallTimer = 1.2f; 
-				        m_fBlockFallTimer2 = -1.0f;	// Only Stop If They have Indeed Fallen
+				        m_fBlockFallStopTimer = -1.0f;	// Only Stop If They have Indeed Fallen
 			        }
 
 
