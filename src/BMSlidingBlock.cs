@@ -72,7 +72,7 @@ namespace TelviLin
 			m_pSlidingBlockResources = (SSlidingBlockResourceData)pInfo.pData;
 
 			// Adds filter bits 1 and 256 to whatever the base set.
-			m_nFilter |= 257u;
+			m_nFilter |= (uint)EGridObjectFilter.EGOF_PUSHABLE | (uint)EGridObjectFilter.EGOF_BLOCK;
 
 			LlMath.Vector3Zero(out m_vShadowPos);
 			LlMath.Vector3Zero(out m_vSoundPos);
@@ -148,7 +148,7 @@ namespace TelviLin
 								m_eNextMoveDir = m_ePushDir;
 								m_bSquashing = true;
 							}
-							else if(pObject != null && (pObject.GetFilter() & 128u) != 0)
+							else if(pObject != null && (pObject.GetFilter() & (uint)EGridObjectFilter.EGOF_BOSS) != 0)
 							{
 								Hit(pObject, m_ePushDir);
 								OnHitObstruction();
@@ -330,7 +330,7 @@ namespace TelviLin
 						m_ePushDir = eDir;
 						bPushed = true;
 					}
-					else if(pObject != null && (pObject.GetFilter() & 128u) != 0)
+					else if(pObject != null && (pObject.GetFilter() & (uint)EGridObjectFilter.EGOF_BOSS) != 0)
 					{
 						// Filter-128 objects go to the subclass hook; the base returns false, so
 						// the push fails.
@@ -446,7 +446,7 @@ namespace TelviLin
 				if(pObject == null)
 					return true;
 
-				if(pObject.IsPrimaryOccupiedSquare(m_anGridPos[0], m_anGridPos[1], nDirFlags) && (pObject.GetFilter() & 512u) == 0)
+				if(pObject.IsPrimaryOccupiedSquare(m_anGridPos[0], m_anGridPos[1], nDirFlags) && (pObject.GetFilter() & (uint)EGridObjectFilter.EGOF_NONBLOCKING) == 0)
 					return true;
 			}
 

@@ -31,7 +31,7 @@ namespace TelviLin
 			m_pBasicDoorResources = (SBasicDoorResourceData)pInfo.pData;
 			// Bit 8 of the filter is set while the door is shut and cleared in OnOpened, so it
 			// tracks the closed state.
-			m_nFilter |= 8u;
+			m_nFilter |= (uint)EGridObjectFilter.EGOF_WALL;
 
 			Galbenor.LlMath.Matrix3SetIdentity(out m_mRotation);
 			m_nAnimChannel = 0;
@@ -93,7 +93,7 @@ namespace TelviLin
 					m_pShape.SetAnimationSpeed(m_nAnimChannel, -2);
 
 					PlaySoundEffect3D(m_pBasicDoorResources.pCloseSFX);
-					m_nFilter |= 8u;
+					m_nFilter |= (uint)EGridObjectFilter.EGOF_WALL;
 
 					m_bDoorOpen = false;
 				}
@@ -190,7 +190,7 @@ namespace TelviLin
 				PlaySoundEffect3D(m_pBasicDoorResources.pOpenSFX);
 				
 				// Clears the bit that the constructor and Update set while closed.
-				m_nFilter &= ~8u;
+				m_nFilter &= ~(uint)EGridObjectFilter.EGOF_WALL;
 
 				m_bDoorOpen = true;
 			}

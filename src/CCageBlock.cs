@@ -41,7 +41,7 @@ namespace TelviLin
 				m_pSparkleEffect = null;
 			
 			//These blocks can't be killed by anything normally except (1) undoing (2) picking up with hands
-			m_nFilter |= 280u;
+			m_nFilter |= (uint)EGridObjectFilter.EGOF_PUSHABLE | (uint)EGridObjectFilter.EGOF_TALL | (uint)EGridObjectFilter.EGOF_WALL;
 			
 			// The footprint makes the cage fill more than one grid cell, taken from the resource
 			// data.
@@ -145,7 +145,7 @@ namespace TelviLin
 				m_fAnimTime = 0.0f;
 				
 				//We can shatter only once, so remove the filter flag
-				m_nFilter &= ~256u;
+				m_nFilter &= ~(uint)EGridObjectFilter.EGOF_PUSHABLE;
 				
 				// Each cage reports one freed bear to the level manager.
 				m_pWorld.GetLevelManager().BearFreed();

@@ -58,7 +58,7 @@ namespace TelviLin
 
 			m_nAnimChannel = m_pShape.PlayAnimation((uint)"IDLE".GetHashCode(), 1);		
 			// Filter bit 512 marks fire vents, so ice balls will not drop pickup blocks on them.
-			m_nFilter							|= 512;
+			m_nFilter							|= (uint)EGridObjectFilter.EGOF_NONBLOCKING;
 		}
 
 		~CFireVent()
@@ -129,7 +129,7 @@ namespace TelviLin
 						// Objects whose primary square is elsewhere, and those with filter bit
 						// 128, are skipped so each object in the 3x3 is hit at most once per
 						// frame.
-						if (pObj == null || !pObj.IsPrimaryOccupiedSquare(nPosX, nPosZ, 0, 1) || (pObj.GetFilter() & 128) != 0)
+						if (pObj == null || !pObj.IsPrimaryOccupiedSquare(nPosX, nPosZ, 0, 1) || (pObj.GetFilter() & (uint)EGridObjectFilter.EGOF_BOSS) != 0)
 						{
 							pObj	= null;
 						}
@@ -137,7 +137,7 @@ namespace TelviLin
 						{
 							// Hit every frame while lit with flag 2, which in turn makes other
 							// vents in range ignite through Hit.
-							pObj.Hit(this, EGridDir.EGD_NONE, 2);
+							pObj.Hit(this, EGridDir.EGD_NONE, (uint)EGridObjectHitFlags.EGOHF_FLAME);
 						}
 					}
 				}			
@@ -182,11 +182,11 @@ namespace TelviLin
 			{
 				// Flags 2 or 4 light the vent, and flag 8 puts it out only when neither of those
 				// is set; an inactive vent ignores every hit.
-				if ((nFlags & 6) != 0)
+				if ((nFlags & ((uint)EGridObjectHitFlags.EGOHF_FLAME | (uint)EGridObjectHitFlags.EGOHF_EXPLOSION)) != 0)
 				{
 					Ignite();
 				}
-				else if ((nFlags & 8) != 0)
+				else if ((nFlags & (uint)EGridObjectHitFlags.EGOHF_ICE) != 0)
 				{
 					PutOut();
 				}

@@ -115,7 +115,7 @@ namespace TelviLin
 				{
 					// One-time switches ignore objects with filter bit 2 and never reset except by
 					// rewind.
-					if (pOnTop != null && (pOnTop.GetFilter() & 2) == 0)
+					if (pOnTop != null && (pOnTop.GetFilter() & (uint)EGridObjectFilter.EGOF_ENEMY) == 0)
 					{
 						m_bActivated	= true;						
 						if (m_pWorld.IsPlaying())

@@ -132,7 +132,7 @@ namespace TelviLin
 						pOnGrid.Hit(this, EGridDir.EGD_NONE, 1);
 						pOnGrid = null;
 					}
-					else if (pOnGrid != null && (pOnGrid.GetFilter() & 512) != 0)
+					else if (pOnGrid != null && (pOnGrid.GetFilter() & (uint)EGridObjectFilter.EGOF_NONBLOCKING) != 0)
 					{
 						// Fire vents (filter bit 512) block the pickup; any other occupant still
 						// gets one placed on the same tile.

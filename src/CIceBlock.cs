@@ -214,7 +214,7 @@ namespace TelviLin
 			else
 				m_eUser = EGridObjectUser.EGOU_NONE;
 
-			if((nFlags & 2u) != 0)
+			if((nFlags & (uint)EGridObjectHitFlags.EGOHF_FLAME) != 0)
 				Melt();
 			else
 				Shatter(nFlags);
@@ -394,7 +394,7 @@ namespace TelviLin
 				}
 
 				// Flag bit 1 shatters without scoring.
-				if((nFlags & 1u) == 0 && m_pIceBlockResources.nPoints != 0)
+				if((nFlags & (uint)EGridObjectHitFlags.EGOHF_NO_POINTS) == 0 && m_pIceBlockResources.nPoints != 0)
 				{
 					Vector3	vPos;
 					GetWorldPosition(out vPos);

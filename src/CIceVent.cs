@@ -162,7 +162,7 @@ namespace TelviLin
 				{
 					pEnemy	= null;
 				}
-				if (pEnemy != null && (pEnemy.GetFilter() & 128) != 0)
+				if (pEnemy != null && (pEnemy.GetFilter() & (uint)EGridObjectFilter.EGOF_BOSS) != 0)
 				{
 					// Objects with filter bit 128 are only frozen when standing exactly on the
 					// vent's own tile.
@@ -175,7 +175,7 @@ namespace TelviLin
 				m_fOnTime				-= fTimeDelta;
 				if (pEnemy != null)
 				{
-					if ((pEnemy.GetFilter() & 128) != 0)
+					if ((pEnemy.GetFilter() & (uint)EGridObjectFilter.EGOF_BOSS) != 0)
 					{
 						CBoss	pBoss	= (CBoss)pEnemy;
 					}

@@ -27,7 +27,7 @@ namespace TelviLin
 			m_fMoveSpeed = 10.0f;
 
 			// Sets bit 0 of the collision filter on top of whatever the base class set.
-			m_nFilter |= 1u;
+			m_nFilter |= (uint)EGridObjectFilter.EGOF_BLOCK;
 			// pInfo.pData must be an SRollingBlockResourceData, or this cast throws.
 			m_pRollingBlockResources = ( SRollingBlockResourceData )pInfo.pData;
 

@@ -17,7 +17,7 @@ namespace TelviLin
 			m_pSparkleEffect = LlParticleSystem.CreateEffect(CGameManager.g_GameManager.GetParticleSystem(), m_pResources.pSparklePFX);
 			
 			//Snowman block can't be killed by anything normally except (1) undoing (2) picking up with hands
-			m_nFilter |= 280u;
+			m_nFilter |= (uint)EGridObjectFilter.EGOF_PUSHABLE | (uint)EGridObjectFilter.EGOF_TALL | (uint)EGridObjectFilter.EGOF_WALL;
 			UpdateShapePosition();
 		}
 		
@@ -86,7 +86,7 @@ namespace TelviLin
 				m_pWorld.GetLevelManager().SnowmanDestroyed();
 				
 				//We can shatter only once, so remove the filter flags
-				m_nFilter &= ~280u;
+				m_nFilter &= ~((uint)EGridObjectFilter.EGOF_PUSHABLE | (uint)EGridObjectFilter.EGOF_TALL | (uint)EGridObjectFilter.EGOF_WALL);
 								
 				return true;
 			}

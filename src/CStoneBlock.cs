@@ -12,7 +12,7 @@ namespace TelviLin
 			: base(nGridPosX, nGridPosZ, pInfo, pWorld, nHash)
 		{
 			// Adds filter bit 8 to whatever filter bits the base constructor set.
-			m_nFilter |= 8;
+			m_nFilter |= (uint)EGridObjectFilter.EGOF_WALL;
 		}
 
 		public override EGridObjectType GetType()

@@ -205,7 +205,7 @@ namespace TelviLin
 		public override void Hit(CGridObject pHitBy, EGridDir eDir, UInt32 nFlags)
 		{
 			// Flag 2 selects melting over breaking.
-			if ((nFlags & 2) != 0)
+			if ((nFlags & (uint)EGridObjectHitFlags.EGOHF_FLAME) != 0)
 			{
 				Melt();
 			}
@@ -340,7 +340,7 @@ namespace TelviLin
 				}
 
 				// Flag 1 suppresses scoring, and a points value of 0 scores nothing.
-				if ((nFlags & 1) == 0 && m_pResources.nPoints != 0)
+				if ((nFlags & (uint)EGridObjectHitFlags.EGOHF_NO_POINTS) == 0 && m_pResources.nPoints != 0)
 				{
 					Vector3 vPos;
 					GetWorldPosition(out vPos);
