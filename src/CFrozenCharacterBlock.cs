@@ -54,13 +54,13 @@ namespace TelviLin
 		protected override bool Shatter(uint nFlags)
 		{
 			// If contents are killed by ice block shatter, write into object state
-			bool bShattered = (m_nState == 5);
+			bool bShattered = (m_nState == (uint)EIceBlockState.EIBS_SHATTERING);
 			
 			base.Shatter(nFlags);
 			
-			// Only the call that moves the block into state 5 hits the contents, so it is hit once
-			// and a repeat shatter returns false.
-			if (!bShattered && m_nState == 5)
+			// Only the call that moves the block into the shattering state hits the contents, so
+			// it is hit once and a repeat shatter returns false.
+			if (!bShattered && m_nState == (uint)EIceBlockState.EIBS_SHATTERING)
 			{
 				if (m_pContentsObject != null)
 				{

@@ -94,8 +94,8 @@ namespace TelviLin
 			CGameManager.g_GameManager.GetLevelManager ().StartLevel ();
 			CGameManager.g_GameManager.GetHUD (false).ResetLevel ();
 
-			// Zero is EGAME_FADE_IN, so every level begins with the fade-in substate.
-			m_nSubState			= 0;
+			// Every level begins with the fade-in substate.
+			m_nSubState			= (uint)EGameSubState.EGAME_FADE_IN;
 			m_fSubStateTimer	= 0.0f;
 			m_fBlurFadeAmount	= 0.0f;
 			
