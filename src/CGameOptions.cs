@@ -232,7 +232,7 @@ namespace TelviLin
 		/// </summary>
 		public static object WriteSaveGameData(SSaveGameChunkHeader pHeader, object pData)
 		{
-			pHeader.nChunkID = 0u;
+			pHeader.nChunkID = (uint)ESaveGameType.ESAVEGAME_OPTIONS;
 			pHeader.nLength = GetSaveGameDataSize();
 			pHeader.nVersion = GAME_OPTIONS_SAVEDATA_VERSION;
 			pHeader.nPad = (uint)0;
@@ -266,7 +266,7 @@ namespace TelviLin
 
 			// A chunk with a different ID or version keeps the current values, and its payload is
 			// not consumed from the stream.
-			if (pHeader.nChunkID == 0u && pHeader.nVersion == GAME_OPTIONS_SAVEDATA_VERSION) {
+			if (pHeader.nChunkID == (uint)ESaveGameType.ESAVEGAME_OPTIONS && pHeader.nVersion == GAME_OPTIONS_SAVEDATA_VERSION) {
 				float fMusicVolume = br.ReadSingle();
 				float fSFXVolume = br.ReadSingle();
 				float fGamma = br.ReadSingle();

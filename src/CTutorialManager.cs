@@ -361,11 +361,9 @@ namespace TelviLin
 		
 		public static System.Object WriteSaveGameData(SSaveGameChunkHeader pHeader, System.Object pData)
 		{
-			int nVersion = 1;
-
-			pHeader.nChunkID = 5;
+			pHeader.nChunkID = (uint)ESaveGameType.ESAVEGAME_TUTORIALS;
 			pHeader.nLength = GetSaveGameDataSize();
-			pHeader.nVersion = (uint)nVersion;
+			pHeader.nVersion = TUTORIALS_SAVEDATA_VERSION;
 			pHeader.nPad = 0;			
 
 			System.IO.BinaryWriter pWriter = (System.IO.BinaryWriter)pData;
@@ -402,7 +400,7 @@ namespace TelviLin
 
 			// A chunk with a different id or version is skipped after its header, and the rest of
 			// its body is left unread.
-			if (pHeader.nChunkID == 5 && pHeader.nVersion == 1 ) {
+			if (pHeader.nChunkID == (uint)ESaveGameType.ESAVEGAME_TUTORIALS && pHeader.nVersion == TUTORIALS_SAVEDATA_VERSION ) {
 				// read data
 				uint nNumTutorials = pReader.ReadUInt32();
 

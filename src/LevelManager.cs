@@ -1064,7 +1064,7 @@ namespace TelviLin
 		// interface --------------------------------------------------
 		public static object WriteSaveGameData(SSaveGameChunkHeader pHeader, object pData)
 		{
-			pHeader.nChunkID			= 2u;
+			pHeader.nChunkID			= (uint)ESaveGameType.ESAVEGAME_PUZZLEMODE;
 			// The length is computed from the current resources. When resources are null it counts
 			// the four-field level block, which the writer emits with a zero level count.
 			pHeader.nLength				= GetSaveGameDataSize();
@@ -1119,7 +1119,7 @@ namespace TelviLin
 			
 			// A chunk with another ID or version is skipped after its header is read, so the
 			// unlock counts and per-level records keep whatever values they already held.
-			if (pHeader.nChunkID == 2u && pHeader.nVersion == PUZZLEMODE_SAVEDATA_VERSION)
+			if (pHeader.nChunkID == (uint)ESaveGameType.ESAVEGAME_PUZZLEMODE && pHeader.nVersion == PUZZLEMODE_SAVEDATA_VERSION)
 			{
 				uint nNumberOfLevels			= pStream.ReadUInt32();
 				
