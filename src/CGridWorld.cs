@@ -214,9 +214,9 @@ namespace TelviLin
 		            SLevelLightSettings pLightSettings = CGlobalGameDataManager.g_GlobalGameData.GetLightSettings( m_nLightingIndex );
 		
 		            // Create Ambient Light
-		            m_pAmbientLight = LlLight.CreateAmbient( new Colour( (byte)pLightSettings.nAmbientR,
-			                                                           (byte)pLightSettings.nAmbientG,
-			                                                           (byte)pLightSettings.nAmbientB ) );
+		            m_pAmbientLight = LlLight.CreateAmbient( new Colour( pLightSettings.nAmbientR,
+			                                                           pLightSettings.nAmbientG,
+			                                                           pLightSettings.nAmbientB ) );
 		            // Add To Scene
 		            LlScene.LlRenderSceneAddLight( m_pScene, 1, m_pAmbientLight, false );
 		            // Create Directional Sun-Light

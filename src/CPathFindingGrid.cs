@@ -102,8 +102,8 @@ namespace TelviLin
 							// to the target get 2.
 							m_aDistanceGrid[nGridCheckIndex] = (nDistanceSourceSquared + 1) | PATHFINDING_VISITED;
 							UInt32 nNewListIndex = (m_nActiveListStart + m_nActiveListCount) % m_nActiveListSize;
-							m_aActiveListX[nNewListIndex] = (Int32)nX - 1;
-							m_aActiveListZ[nNewListIndex] = (Int32)nZ;
+							m_aActiveListX[nNewListIndex] = nX - 1;
+							m_aActiveListZ[nNewListIndex] = nZ;
 							m_nActiveListCount++;
 						}
 					}
@@ -116,8 +116,8 @@ namespace TelviLin
 						{
 							m_aDistanceGrid[nGridCheckIndex] = (nDistanceSourceSquared + 1) | PATHFINDING_VISITED;
 							UInt32 nNewListIndex = (m_nActiveListStart + m_nActiveListCount) % m_nActiveListSize;
-							m_aActiveListX[nNewListIndex] = (Int32)nX + 1;
-							m_aActiveListZ[nNewListIndex] = (Int32)nZ;
+							m_aActiveListX[nNewListIndex] = nX + 1;
+							m_aActiveListZ[nNewListIndex] = nZ;
 							m_nActiveListCount++;
 						}
 					}
@@ -130,8 +130,8 @@ namespace TelviLin
 						{
 							m_aDistanceGrid[nGridCheckIndex] = (nDistanceSourceSquared + 1) | PATHFINDING_VISITED;
 							UInt32 nNewListIndex = (m_nActiveListStart + m_nActiveListCount) % m_nActiveListSize;
-							m_aActiveListX[nNewListIndex] = (Int32)nX;
-							m_aActiveListZ[nNewListIndex] = (Int32)nZ + 1;
+							m_aActiveListX[nNewListIndex] = nX;
+							m_aActiveListZ[nNewListIndex] = nZ + 1;
 							m_nActiveListCount++;
 						}
 					}
@@ -144,8 +144,8 @@ namespace TelviLin
 						{
 							m_aDistanceGrid[nGridCheckIndex] = (nDistanceSourceSquared + 1) | PATHFINDING_VISITED;
 							UInt32 nNewListIndex = (m_nActiveListStart + m_nActiveListCount) % m_nActiveListSize;
-							m_aActiveListX[nNewListIndex] = (Int32)nX;
-							m_aActiveListZ[nNewListIndex] = (Int32)nZ - 1;
+							m_aActiveListX[nNewListIndex] = nX;
+							m_aActiveListZ[nNewListIndex] = nZ - 1;
 							m_nActiveListCount++;
 						}
 					}

@@ -283,7 +283,7 @@ namespace TelviLin
 
                 // The block id travels as user data and comes back to ResourceBlockLoadCallback,
                 // which casts it back to EResourcesBlockID.
-                LlResource.LoadAsync(m_apResourcePools[(int)ePool], filename, (object)eType);
+                LlResource.LoadAsync(m_apResourcePools[(int)ePool], filename, eType);
             }
         }
         public bool IsResourceBlockLoaded(EResourcesBlockID eType)

@@ -341,7 +341,7 @@ namespace Galbenor
 				pState = null;
 				if (ii <= nStackIndex)
 				{
-					pState = (CGameState) sVar.apStateStack[ii];
+					pState = sVar.apStateStack[ii];
 				}
 				if (pState == null || pState.IsParentRenderRequired ())
 				{

@@ -30,10 +30,10 @@ namespace Galbenor {
             // more.
             nTotalSize += sizeof(uint) + sizeof(uint) + sizeof(uint);
             
-            nTotalSize += (uint)CPuzzleModeManager.GetSaveGameDataSize();
+            nTotalSize += CPuzzleModeManager.GetSaveGameDataSize();
             nNumberOfChunks++;
 
-            nTotalSize += (uint)CGameOptions.GetSaveGameDataSize();
+            nTotalSize += CGameOptions.GetSaveGameDataSize();
             nNumberOfChunks++;
 
             // The stream and writer stay in g_sSaveGameVar until Write copies them to the file and
