@@ -162,18 +162,14 @@ namespace TelviLin
 		public float GetCurrentMusicVolume()
 		{
 			float fOriginal = LlSound.GetGroupVolume(ESoundVolumeGroup.ESVG_MUSIC);
-			float fLiveVolume = (fOriginal * 0.800000f) / 0.500000f;
-
-			return fLiveVolume;
+			return (fOriginal * 0.800000f) / 0.500000f;
 		}
 
 
 		public float GetCurrentSFXVolume()
 		{
 			float fOriginal = LlSound.GetGroupVolume(ESoundVolumeGroup.ESVG_SOUND_EFFECTS);
-			float fLiveVolume = (fOriginal * 0.800000f) / 0.500000f;
-
-			return fLiveVolume;
+			return (fOriginal * 0.800000f) / 0.500000f;
 		}
 
 

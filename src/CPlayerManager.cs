@@ -209,8 +209,7 @@ namespace TelviLin
         
         public EPlayerState GetPlayerState(uint nPlayer)
         {
-        	EPlayerState nState = GetPlayerInfo(nPlayer).m_eState;
-        	return nState;
+        	return GetPlayerInfo(nPlayer).m_eState;
         }
         
         

@@ -82,8 +82,7 @@ namespace TelviLin
 		
 		public float GetFadeAmount()
 		{
-			float fFadeAmount = m_cFader.GetFadeAmount();
-			return fFadeAmount;
+			return m_cFader.GetFadeAmount();
 		}
 
 		// Singleton

@@ -154,8 +154,7 @@ namespace TelviLin
         //- Touching ---------------------------------------------------//
         public Boolean  Touching ()
         {
-            Boolean bTouched = (m_touchData != null) && (m_touchData.Count > 0);
-            return bTouched;
+            return (m_touchData != null) && (m_touchData.Count > 0);
         }
 
 

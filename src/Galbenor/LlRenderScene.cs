@@ -351,11 +351,7 @@ namespace Galbenor {
         public static void LlRenderSetTransforms(ref Matrix4 pPos, ref Matrix4 pPerspective)
         {
             m4Position = pPos;
-            Matrix4 tmp;
-            LlMath.Matrix4Invert(out tmp, ref pPos);
-            Matrix4 tmp2 = pPerspective;
-            // The projection matrix is pPos multiplied by pPerspective. The inverted tmp is not
-            // used.
+            // The projection matrix is pPos multiplied by pPerspective.
             LlMath.Matrix4Multiply(out m4PosPerspective, ref pPos, ref pPerspective);
         }
     };

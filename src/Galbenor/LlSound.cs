@@ -460,9 +460,7 @@ namespace Galbenor
 		{
 			
 			// Check for valid channel number
-			SSoundChannel pChannel = g_SoundVar.asSoundChannel[nIndex];
-
-			return pChannel;
+			return g_SoundVar.asSoundChannel[nIndex];
 		}
 		//---------------------------------------------------------------------------
 		private static bool SoundPauseChannel(SSoundChannel pChannel, bool bIgnoreOneShot, bool bIgnoreStream)

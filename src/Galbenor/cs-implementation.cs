@@ -150,10 +150,8 @@ namespace Galbenor
 		//=====================================================================
 		public static void SetPositionRotation (out SCameraState pStateOut, Vector3 pvCameraPos, Vector3 pvCameraRot, float /*f32*/ fFOV)
 		{
-			// set the state up with a blank state
-			SCameraState blankState = new SCameraState ();
 			// The out parameter is always given a new default state.
-			pStateOut = blankState;
+			pStateOut = new SCameraState ();
 		}
 
 		//===================================================================
