@@ -491,7 +491,7 @@ namespace TelviLin
 			}
 			
 			//save
-			uint nSaveType = CGameManager.g_GameManager.GamerPictureAwarded(true);
+			CGameManager.g_GameManager.GamerPictureAwarded(true);
 			
 			//generics
 			m_nSubState = (uint)EPuzzleGameSubstate.EPGSS_RESULT_PAGE;
