@@ -1077,32 +1077,22 @@ namespace TelviLin
 			pStream.Write(pHeader.nVersion);
 			pStream.Write(pHeader.nPad);
 			
-			if (g_PuzzleModeManager.m_pResources != null)
+			// Write order is the level count, the three pack unlock counts, then moves, time and
+			// best run time for each level. The reader expects exactly this order. With no
+			// resources the level count is zero and no level records are written.
+			uint nNumberOfLevels = (g_PuzzleModeManager.m_pResources != null) ? g_PuzzleModeManager.m_pResources.nNumberOfLevels : 0U;
+			pStream.Write(nNumberOfLevels);
+			pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[0]);
+			pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[1]);
+			pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[2]);
+			
+			for (uint nLoop = 0 ; nLoop < nNumberOfLevels ; ++nLoop)
 			{
-				// Write order is the level count, the three pack unlock counts, then moves, time
-				// and best run time for each level. The reader expects exactly this order.
-				pStream.Write(g_PuzzleModeManager.m_pResources.nNumberOfLevels);
-				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[0]);
-				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[1]);
-				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[2]);
-				
-				for (uint nLoop = 0 ; nLoop < g_PuzzleModeManager.m_pResources.nNumberOfLevels ; ++nLoop)
-				{
-					SPuzzleLevelPlayInfo	pInfo		= g_PuzzleModeManager.m_aLevelInfo[nLoop];
-						
-					pStream.Write(pInfo.nNumberOfMoves);
-					pStream.Write(pInfo.fTimeTaken);
-					pStream.Write(pInfo.fBestRunTime);
-				}
-			}
-			else
-			{
-				// With no resources a zero level count and the three unlock counts follow the
-				// header, and no level records are written.
-				pStream.Write(0U);
-				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[0]);
-				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[1]);
-				pStream.Write(g_PuzzleModeManager.m_nNumberUnlocked[2]);
+				SPuzzleLevelPlayInfo	pInfo		= g_PuzzleModeManager.m_aLevelInfo[nLoop];
+					
+				pStream.Write(pInfo.nNumberOfMoves);
+				pStream.Write(pInfo.fTimeTaken);
+				pStream.Write(pInfo.fBestRunTime);
 			}
 			
 			return pData;
