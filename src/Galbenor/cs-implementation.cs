@@ -119,7 +119,7 @@ namespace Galbenor
 				mCamRotation = Matrix4.Identity;
 
 				// set to a roll rotation matrix
-				mCamRotation = Matrix4.RotationZ (fRoll * (float)Math.PI / 180f);
+				mCamRotation = Matrix4.RotationZ (LlMath.DegreesToRadians (fRoll));
 
 				// apply the roll correction to the camera rotation matrix
 				mLocalToWorld = mLocalToWorld.Multiply (mCamRotation);
