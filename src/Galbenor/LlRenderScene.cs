@@ -17,6 +17,7 @@ namespace Galbenor {
         public  bool            bOwned;
         public  uint            nHash;
         public  Object          pObject;
+        public  SRenderSceneGraph pScene;
     }
 
     public class SRenderSceneGraph
@@ -197,6 +198,7 @@ namespace Galbenor {
             pNode.nGroupID = nGroupID;
             pNode.bOwned = bOwned;
             pNode.pObject = pObject;
+            pNode.pScene = pScene;
             pNode.nHash = (uint)(m_nID++);
 
             // The first node, and any shape whose file name contains ENV_, goes to the front so it
@@ -274,8 +276,7 @@ namespace Galbenor {
 
         public static void LlRenderSceneRemove(SRenderSceneNode pNode)
         {
-            // Only the neighbours are relinked. If the node was pFirstNode, the graph still points
-            // to it.
+            // The neighbours are relinked; a front node hands pFirstNode on to the next one.
             if (pNode.pNext != null)
             {
                 pNode.pNext.pPrev = pNode.pPrev;
@@ -283,6 +284,10 @@ namespace Galbenor {
             if (pNode.pPrev != null)
             {
                 pNode.pPrev.pNext = pNode.pNext;
+            }
+            else if (pNode.pScene.pFirstNode == pNode)
+            {
+                pNode.pScene.pFirstNode = pNode.pNext;
             }
             if (pNode.bOwned)
             {
