@@ -864,10 +864,10 @@ namespace Galbenor {
                     // pEmitter not removed from list during processing of one block - always the next!
                     pNextEmitter = pEmitterObj.pNext;
 
-                    // free emitter managed data (particle effects)
-                    if ((pEmitterObj.pEmitter.nFlags & (uint)SParticleEmitterFlags.OWNER) != 0) {
+                    // free emitter managed data (particle effects): the instance lets go of its
+                    // emitter; the emitter's keyframes are shared with other instances and stay
+                    if ((pEmitterObj.nFlags & (uint)SParticleEmitterFlags.OWNER) != 0) {
                     
-						pEmitterObj.pEmitter.pKeyFrameSet = null;
 						pEmitterObj.pEmitter = null; // this pEmitter was part of a list of pEmitters that was destroyed
                     }
 
