@@ -52,6 +52,7 @@ namespace TelviLin
 			GetWorldPosition(out vPos);
 			vPos.Y				+= 2.0f;
 
+			m_pFireLight			= Galbenor.LlLight.CreatePoint(0.125f, new Vector3(1.0f, 0.7529412f, 0.0f), vPos, 5.0f, 0.5f);
 			m_pFireLightNode		= null;
 			m_fFireBrightness		= 0.0f;
 			m_fFreezeTime			= 0.0f;
