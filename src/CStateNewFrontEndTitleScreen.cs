@@ -9,8 +9,8 @@ using Galbenor;
 namespace TelviLin
 {
 	/// <summary>
-	/// A single shared instance of the title screen; its UI scene is cached under "title" and
-	/// reused.
+	/// A single shared instance of the title screen; its UI scene is made on entry, cached under
+	/// "title", and disposed and dropped from the cache on leaving.
 	/// </summary>
 	public class CStateNewFrontEndTitleScreen : CStateFrontEnd
 	{
@@ -52,6 +52,7 @@ namespace TelviLin
 			// leaves pScene null.
 			FrontendTitleScene pScene = AppMain.GetUIScene("title") as FrontendTitleScene;
 			pScene.Dispose();
+			AppMain.RemoveUIScene("title");
 			base.OnEnd();
 		}
 

@@ -289,6 +289,11 @@ namespace TelviLin
 			m_pSceneDictionary.Add(key, o);
 		}
 
+		public static void RemoveUIScene(String key)
+		{
+			m_pSceneDictionary.Remove(key);
+		}
+
 
 		/// <summary>
 		/// Returns null for an unknown key rather than throwing.
