@@ -59,6 +59,27 @@ namespace TelviLin
 			m_hSoundChannel			= 0;
 		}
 
+		public override void Delete()
+		{
+			if (m_pActiveEffect != null)
+			{
+				Galbenor.LlParticleSystem.DestroyEffect(m_pActiveEffect);
+				m_pActiveEffect				= null;
+			}
+			if (m_pLightNode != null)
+			{
+				Galbenor.LlScene.LlRenderSceneRemove(m_pLightNode);
+				m_pLightNode	= null;
+			}
+			if (m_hSoundChannel != 0)
+			{
+				Galbenor.LlSound.ChannelStop(m_hSoundChannel);
+				m_hSoundChannel		= 0;
+			}
+
+			base.Delete();
+		}
+
 		~CIceBall()
 		{
 			if (m_pActiveEffect != null)
