@@ -23,6 +23,7 @@ namespace TelviLin
 		public CPickupBlock(int nGridPosX, int nGridPosZ, SGridObjectTypeInfo pInfo, CGridWorld pWorld, UInt32 nHash)
 			: base(nGridPosX, nGridPosZ, pInfo, pWorld, nHash)
 		{
+			m_pPickupBlockResources = (SPickupBlockResourceData)pInfo.pData;
 		}
 
 		~CPickupBlock()
