@@ -58,7 +58,7 @@ namespace TelviLin
     /// </summary>
     public class LlRender
     {
-        public static void BlitBuffer2DDraw(SRenderBlit2DBuffer p2DBuffer, STexture pTexture)
+        public static void BlitBuffer2DDraw(SRenderBlit2DBuffer p2DBuffer, SRenderBlit2DState pState, STexture pTexture)
         {
         }
     }

@@ -221,7 +221,7 @@ namespace TelviLin
 			// Indices past the floor textures are read from the shape entries.
 			uint nColourIndex = (m_nMapStyle * 8) + nTile;
 			STexture pTexture = (nColourIndex < m_pResources.apFloorTextures.Length) ? m_pResources.apFloorTextures[nColourIndex] : m_pResources.aShapeEntries[nColourIndex - m_pResources.apFloorTextures.Length].pTileTexture;
-			LlRender.BlitBuffer2DDraw(p2DTriBuffer, pTexture);
+			LlRender.BlitBuffer2DDraw(p2DTriBuffer, sBlit, pTexture);
 		}
 		
 		// Utils...
